@@ -1,0 +1,10 @@
+namespace GroceryStore.Account {
+    
+    
+    public partial class Login {
+        
+        protected global::System.Web.UI.WebControls.HyperLink RegisterHyperLink;
+        
+        protected global::System.Web.UI.WebControls.Login LoginUser;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GroceryStore
+{
+    public partial class AddBasketOrder
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,13 @@
+namespace GroceryStore.Common
+{
+    public class AdminProfile
+    {
+        public string FullName;
+
+        public string loginId;
+
+        public int adminId;
+
+        public string email;
+    }
+}

@@ -1,0 +1,9 @@
+namespace GroceryStore.Common
+{
+    public class ErrorConstants
+    {
+        public ErrorConstants()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GroceryStore.Customer
+{
+    public partial class MyOrder
+    {
+        protected global::System.Web.UI.WebControls.GridView GVOrders;
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using GroceryStorebll;
+using Utility;
+using System.Data.SqlClient;
+using System.Data;
+using GroceryStore.Common;
+using ClosedXML.Excel;
+using System.Web.Services;
+using System.Web.Script.Services;
+using System.Web.Script.Serialization;
+
+
+namespace GroceryStore.Vendor
+{
+    public partial class CreateBasket : System.Web.UI.Page
+    {
+
+        SqlConnection conn = Utility.Connection.dbconnection();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+
+        [WebMethod(true)]
+        [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+
+        public static BasketModal AddProduct(int ProductId, string ProductName, string UnitPrice, string Discount, string SellingPrice)
+        {
+            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal;
+            List<Basket> cartBasket = HatBasket._BasketItem;
+            Basket item = cartBasket.Where(p => p.ProductId == ProductId).FirstOrDefault();
+            if (item != null)
+            {
+                item.Quantity = item.Quantity + 1;
+                item.NetPrice = item.Quantity * item.SellingPrice;
+            }
+            else
+            {
+                cartBasket.Add(new Basket()
+                {
+
+                    ProductId = ProductId,
+                    ProductName = ProductName,
+                    Quantity = 1,
+                    UnitPrice = Convert.ToDecimal(UnitPrice),
+                    SellingPrice = Convert.ToDecimal(SellingPrice),
+                    NetPrice = Convert.ToDecimal(SellingPrice)
+
+                });
+            }
+
+            HatBasket._BasketItem = cartBasket;
+            HatBasket.AllTotal = cartBasket.Sum(p => p.NetPrice);
+            HttpContext.Current.Session["Basket"] = HatBasket;
+            return HatBasket;
+        }
+
+        [WebMethod(true)]
+        [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+        public static BasketModal DelProduct(int ProductId)
+        {
+            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal;
+            List<Basket> cartBasket = HatBasket._BasketItem;
+            Basket item = cartBasket.Where(p => p.ProductId == ProductId).FirstOrDefault();
+            cartBasket.Remove(item);
+            HatBasket._BasketItem = cartBasket;
+            HatBasket.AllTotal = cartBasket.Sum(p => p.NetPrice);
+            HttpContext.Current.Session["Basket"] = HatBasket;
+            return HatBasket;
+        }
+        [WebMethod(true)]
+        public static BasketModal loadProducts()
+        {
+            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal;
+
+            HttpContext.Current.Session["Basket"] = HatBasket;
+            return HatBasket;
+
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace GroceryStore.Vendor
+{
+    public partial class VendorOrderHistory
+    {
+        protected global::System.Web.UI.WebControls.GridView GVOrderHistory;
+    }
+}
