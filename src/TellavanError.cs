@@ -5,12 +5,12 @@ using System.Web;
 
 namespace GroceryStore
 {
-    public static class TellavanError
+    public class TellavanError
     {
         private static string exepurl;
         static SqlConnection conn = Connection.dbconnection();
 
-        public static void SendExcepToDB(Exception exdb, string methodName, int CustId, int vendorid, int adminid)
+        public static void SendExcepToDB(Exception exdb, string methodName, int CustId = 0, int vendorid = 0, int adminid = 0)
         {
             exepurl = HttpContext.Current.Request.Url.ToString();
             SqlCommand cmd = new SqlCommand("sp_ExceptionLogging", conn);

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Net.Mail;
 using System.IO;
-using NReco.ImageGenerator;
 using AjaxControlToolkit;
 using System.Security.Cryptography;
 using ASPSnippets.FaceBookAPI;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Net.Mail;
-using NReco.ImageGenerator;
 using AjaxControlToolkit;
 using System.Security.Cryptography;
 using ASPSnippets.FaceBookAPI;

@@ -12,7 +12,7 @@ using GroceryStore;
 using GroceryStore.Common;
 namespace GroceryStore.Vendor
 {
-    public partial class VendorProfile : System.Web.UI.Page
+    public partial class VendorProfilePage : System.Web.UI.Page
     {
         SqlConnection conn = Connection.dbconnection();
         protected void Page_Load(object sender, EventArgs e)

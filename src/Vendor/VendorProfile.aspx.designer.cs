@@ -1,6 +1,6 @@
 namespace GroceryStore.Vendor
 {
-    public partial class VendorProfile
+    public partial class VendorProfilePage
     {
         protected global::System.Web.UI.HtmlControls.HtmlAnchor A1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl lblUserName;

@@ -1,0 +1,8 @@
+using System;
+
+namespace GroceryStore.Cart
+{
+    public partial class BasketOffer : System.Web.UI.UserControl
+    {
+    }
+}

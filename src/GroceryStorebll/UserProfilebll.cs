@@ -1,0 +1,6 @@
+namespace GroceryStorebll
+{
+    public static class UserProfilebll
+    {
+    }
+}
