@@ -16,7 +16,7 @@ if [ "${1:-}" = stop ]; then stop; exit 0; fi
 if [ -f "$run/nginx.pid" ] && kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null; then echo "GroceryStore runs at http://www.Solrelix.com/ (http://127.0.0.1/)"; exit 0; fi
 stop; mkdir -p "$run" "$root/src/App_Data/Mail"
 
-if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null || ! command -v csc >/dev/null \
+if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null || ! command -v mcs >/dev/null \
    || ! dpkg -s ca-certificates-mono >/dev/null 2>&1; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel mono-fastcgi-server4 nginx-light ca-certificates-mono openssl >/dev/null
 fi
@@ -52,6 +52,7 @@ http {
   proxy_temp_path @RUN@/tmp-proxy; uwsgi_temp_path @RUN@/tmp-uwsgi; scgi_temp_path @RUN@/tmp-scgi;
   server {
     listen 80;
+    location = / { rewrite ^ /Default.aspx last; }
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME $document_root$fastcgi_script_name;
@@ -62,5 +63,5 @@ http {
 }
 CONF
 nginx -c "$run/nginx.conf"
-for i in $(seq 1 60); do curl -s -o /dev/null http://127.0.0.1/Error.aspx && break; sleep 1; done
+for i in $(seq 1 60); do curl -sf -o /dev/null http://127.0.0.1/Error.aspx && break; sleep 1; done
 echo "GroceryStore runs at http://www.Solrelix.com/ (http://127.0.0.1/)"

@@ -63,12 +63,28 @@ public sealed class Browser
             var name = Regex.Match(m.Value, "name=\"([^\"]*)\"");
             if (name.Success) form[WebUtility.HtmlDecode(name.Groups[1].Value)] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
         }
-        foreach (var f in fields) form[f.Key] = f.Value;
-        if (button != null) form[button] = "x";
-        if (eventTarget != null) { form["__EVENTTARGET"] = eventTarget; form["__EVENTARGUMENT"] = ""; }
+        foreach (var f in fields) form[Name(f.Key)] = f.Value;
+        if (button != null) form[Name(button)] = "x";
+        if (eventTarget != null) { form["__EVENTTARGET"] = Name(eventTarget); form["__EVENTARGUMENT"] = ""; }
         var response = await http.PostAsync(Url, new FormUrlEncodedContent(form));
         Url = response.RequestMessage.RequestUri.ToString();
         return Html = await response.Content.ReadAsStringAsync();
+    }
+
+    /// <summary>The form name of the control whose ID is given (a master's controls are named ctl00$...$ID).</summary>
+    public string Name(string id)
+    {
+        foreach (Match m in Regex.Matches(Html, "name=\"([^\"]*)\""))
+        {
+            string name = WebUtility.HtmlDecode(m.Groups[1].Value);
+            if (name == id || name.EndsWith("$" + id)) return name;
+        }
+        foreach (Match m in Regex.Matches(Html, "__doPostBack\\(&#39;([^&]*)&#39;|__doPostBack\\('([^']*)'"))
+        {
+            string name = m.Groups[1].Value + m.Groups[2].Value;
+            if (name == id || name.EndsWith("$" + id)) return name;
+        }
+        return id;
     }
 
     /// <summary>Calls a page method or script service method with JSON, as the pages' script does; returns the answer's "d".</summary>

@@ -235,7 +235,7 @@ namespace GroceryStore.Admin
                                 {
                                     string fnm = AppendTimeStamp(hpf.FileName);
                                     hpf.SaveAs(directoryName + "/" + fnm);
-                                    img.Value += "MO/images/" + fnm;
+                                    img.Value += "ProductImages/" + fnm;
                                 }
 
                             }

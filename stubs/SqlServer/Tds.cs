@@ -274,13 +274,13 @@ class Session
     static object Fixed(byte type, byte[] d, int p, int len)
     {
         if (type == 0x24) return new Guid(new ReadOnlySpan<byte>(d, p, 16)).ToString();
-        if (type == 0x3B || type == 0x3E || type == 0x6D) return len == 4 ? BitConverter.ToSingle(d, p) : BitConverter.ToDouble(d, p);
+        if (type == 0x3B || type == 0x3E || type == 0x6D) return len == 4 ? (double)BitConverter.ToSingle(d, p) : BitConverter.ToDouble(d, p);
         if (type == 0x3A || type == 0x3D || type == 0x6F)
             return len == 4 ? Epoch1900.AddDays(BitConverter.ToUInt16(d, p)).AddMinutes(BitConverter.ToUInt16(d, p + 2))
                             : Epoch1900.AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0));
         if (type == 0x3C || type == 0x7A || type == 0x6E)
             return (len == 4 ? BitConverter.ToInt32(d, p) : ((long)BitConverter.ToInt32(d, p) << 32) | BitConverter.ToUInt32(d, p + 4)) / 10000m;
-        return len == 1 ? d[p] : len == 2 ? BitConverter.ToInt16(d, p) : len == 4 ? BitConverter.ToInt32(d, p) : BitConverter.ToInt64(d, p);
+        return len == 1 ? (long)d[p] : len == 2 ? (long)BitConverter.ToInt16(d, p) : len == 4 ? (long)BitConverter.ToInt32(d, p) : BitConverter.ToInt64(d, p);
     }
 
     // ---- responses ----

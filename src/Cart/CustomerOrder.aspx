@@ -1,0 +1,1 @@
+<%@ Page Title="Checkout" Language="C#" AutoEventWireup="true" CodeBehind="CustomerOrder.aspx.cs" Inherits="GroceryStore.Cart.CustomerOrder" %>

@@ -1,0 +1,23 @@
+using System.Data;
+using System.Data.SqlClient;
+using Utility;
+
+namespace GroceryStorebll
+{
+    /// <summary>Customers' password recovery.</summary>
+    public static class ManagePasswordbll
+    {
+        /// <summary>status 1 and Tables[0] = [0] e-mail, [1] user id, [2] password, [3] Cust_Id for a registered e-mail; 0 otherwise.</summary>
+        public static ProcStatus RecoverUserPassword(string email, SqlConnection conn)
+        {
+            ProcStatus ps = new ProcStatus();
+            SqlCommand cmd = new SqlCommand("SELECT Cust_Email, Cust_UserId, Cust_Password, Cust_Id FROM tbl_Customer_Profile WHERE Cust_Email = @Email", conn);
+            cmd.Parameters.AddWithValue("@Email", email);
+            ps.dsReturnEntity = new DataSet();
+            using (SqlDataAdapter da = new SqlDataAdapter(cmd))
+                da.Fill(ps.dsReturnEntity);
+            ps.status = ps.dsReturnEntity.Tables[0].Rows.Count > 0 ? 1 : 0;
+            return ps;
+        }
+    }
+}

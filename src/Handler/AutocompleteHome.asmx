@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="AutocompleteHome.asmx.cs" Class="GroceryStore.Handler.AutocompleteHome" %>

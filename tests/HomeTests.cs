@@ -1,0 +1,34 @@
+using Xunit;
+
+namespace GroceryStore.Tests;
+
+[Collection("site")]
+public class HomeTests
+{
+    [Fact]
+    public async Task HomePageListsActiveCategoriesFromTheDatabase()
+    {
+        string name = "Fruits" + Guid.NewGuid().ToString("N")[..6];
+        SiteFixture.Sql($"INSERT INTO Product_Category (Pro_CategorytName, Pro_Status) VALUES ('{name}', 1)");
+        SiteFixture.Sql($"INSERT INTO Product_Category (Pro_CategorytName, Pro_Status) VALUES ('{name}Hidden', 0)");
+        string html = await new Browser().Get("/");
+        Assert.Contains(name, html);
+        Assert.DoesNotContain(name + "Hidden", html);
+    }
+
+    [Fact]
+    public async Task PincodeBoxSetsTheCookieAndShowsThePincode()
+    {
+        var browser = new Browser();
+        await browser.Get("Default.aspx");
+        string html = await browser.Post(new() { ["txtpin"] = "560034" }, button: "btnPincode");
+        Assert.Equal("Pincode=560034", browser.Cookies.GetCookies(new Uri(Browser.Base))["Pincodecookie"]?.Value);
+        Assert.Contains("560034", html);
+    }
+
+    [Fact]
+    public async Task ErrorPageShowsTheMessageOfItsCode()
+    {
+        Assert.Contains("No Product in this Pincode Area", await new Browser().Get("Error.aspx?code=XX08"));
+    }
+}
