@@ -31,4 +31,22 @@ public class HomeTests
     {
         Assert.Contains("No Product in this Pincode Area", await new Browser().Get("Error.aspx?code=XX08"));
     }
+
+    [Fact]
+    public async Task FailingStatementIsLoggedAndEndsOnTheErrorPage()
+    {
+        SiteFixture.Sql("ALTER TABLE Product_Category RENAME TO Product_Category_Away");
+        try
+        {
+            var browser = new Browser();
+            await browser.Get("/");
+            Assert.Contains("Error.aspx?code=XX26", browser.Url);
+            Assert.Contains("Category Panel Could not loaded", browser.Html);
+            Assert.Equal("1", SiteFixture.Sql("SELECT COUNT(*) > 0 FROM tbl_ExceptionLogging WHERE ErrorMethod = 'BindCategorypanel'"));
+        }
+        finally
+        {
+            SiteFixture.Sql("ALTER TABLE Product_Category_Away RENAME TO Product_Category");
+        }
+    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using static GroceryStorebll.SqlHelper;
 using System.Linq;
 using System.Web;
 using GroceryStore.Common;
@@ -112,22 +113,6 @@ namespace GroceryStorebll
                 "@VendorId", vendorId);
             ps.status = Convert.ToInt32(ps.dsReturnEntity.Tables[0].Rows[0][0]);
             return ps;
-        }
-
-        private static SqlCommand Command(SqlConnection conn, string sql, params object[] p)
-        {
-            SqlCommand cmd = new SqlCommand(sql, conn);
-            for (int i = 0; i < p.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)p[i], p[i + 1] ?? DBNull.Value);
-            return cmd;
-        }
-
-        private static DataSet Fill(SqlConnection conn, string sql, params object[] p)
-        {
-            DataSet ds = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(Command(conn, sql, p)))
-                da.Fill(ds);
-            return ds;
         }
     }
 }

@@ -1,5 +1,5 @@
-using System.Data;
 using System.Data.SqlClient;
+using static GroceryStorebll.SqlHelper;
 using Utility;
 
 namespace GroceryStorebll
@@ -11,11 +11,7 @@ namespace GroceryStorebll
         public static ProcStatus RecoverUserPassword(string email, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
-            SqlCommand cmd = new SqlCommand("SELECT Cust_Email, Cust_UserId, Cust_Password, Cust_Id FROM tbl_Customer_Profile WHERE Cust_Email = @Email", conn);
-            cmd.Parameters.AddWithValue("@Email", email);
-            ps.dsReturnEntity = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(cmd))
-                da.Fill(ps.dsReturnEntity);
+            ps.dsReturnEntity = Fill(conn, "SELECT Cust_Email, Cust_UserId, Cust_Password, Cust_Id FROM tbl_Customer_Profile WHERE Cust_Email = @Email", "@Email", email);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count > 0 ? 1 : 0;
             return ps;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using static GroceryStorebll.SqlHelper;
 using Utility;
 
 namespace GroceryStorebll
@@ -94,38 +95,6 @@ namespace GroceryStorebll
                 "WHERE bp.BasketId = @BasketId OR @BasketId = 0 ORDER BY bp.BasketId DESC, bp.Id", "@BasketId", basketId);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count;
             return ps;
-        }
-
-        private static SqlCommand Command(SqlConnection conn, string sql, object[] p)
-        {
-            SqlCommand cmd = new SqlCommand(sql, conn);
-            for (int i = 0; i < p.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)p[i], p[i + 1] ?? DBNull.Value);
-            return cmd;
-        }
-
-        private static DataSet Fill(SqlConnection conn, string sql, params object[] p)
-        {
-            DataSet ds = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(Command(conn, sql, p)))
-                da.Fill(ds);
-            return ds;
-        }
-
-        private static int Execute(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteNonQuery(); }
-            finally { if (open) conn.Close(); }
-        }
-
-        private static object Scalar(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteScalar(); }
-            finally { if (open) conn.Close(); }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using static GroceryStorebll.SqlHelper;
 using Utility;
 
 namespace GroceryStorebll
@@ -167,30 +168,6 @@ namespace GroceryStorebll
         private static string InCategory(int catId, int subCatId, int childCatId)
         {
             return (catId == 0 ? "" : "AND p.Pro_CatId = @CatId ") + (subCatId == 0 ? "" : "AND p.Sub_Pro_CatId = @SubCatId ") + (childCatId == 0 ? "" : "AND p.SubSub_Pro_CatId = @ChildCatId ");
-        }
-
-        private static SqlCommand Command(SqlConnection conn, string sql, object[] p)
-        {
-            SqlCommand cmd = new SqlCommand(sql, conn);
-            for (int i = 0; i < p.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)p[i], p[i + 1] ?? DBNull.Value);
-            return cmd;
-        }
-
-        private static DataSet Fill(SqlConnection conn, string sql, params object[] p)
-        {
-            DataSet ds = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(Command(conn, sql, p)))
-                da.Fill(ds);
-            return ds;
-        }
-
-        private static int Execute(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteNonQuery(); }
-            finally { if (open) conn.Close(); }
         }
     }
 }

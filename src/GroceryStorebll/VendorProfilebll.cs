@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using static GroceryStorebll.SqlHelper;
 using Utility;
 
 namespace GroceryStorebll
@@ -78,38 +79,6 @@ namespace GroceryStorebll
                 "VALUES (@VendorId, @Address1, @Address2, @Address3, @City, @Zip, @State, @Country, GETDATE())",
                 "@FirstName", firstName, "@LastName", lastName, "@Email", email, "@Mobile1", mobile1, "@Mobile2", mobile2, "@Fax", fax, "@Website", website, "@Logo", logo ?? "",
                 "@Address1", address1, "@Address2", address2, "@Address3", address3, "@City", city, "@Zip", zip, "@State", state, "@Country", country, "@VendorId", vendorId);
-        }
-
-        private static SqlCommand Command(SqlConnection conn, string sql, object[] p)
-        {
-            SqlCommand cmd = new SqlCommand(sql, conn);
-            for (int i = 0; i < p.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)p[i], p[i + 1] ?? DBNull.Value);
-            return cmd;
-        }
-
-        private static DataSet Fill(SqlConnection conn, string sql, params object[] p)
-        {
-            DataSet ds = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(Command(conn, sql, p)))
-                da.Fill(ds);
-            return ds;
-        }
-
-        private static int Execute(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteNonQuery(); }
-            finally { if (open) conn.Close(); }
-        }
-
-        private static object Scalar(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteScalar(); }
-            finally { if (open) conn.Close(); }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using static GroceryStorebll.SqlHelper;
 using Utility;
 
 namespace GroceryStorebll
@@ -160,38 +161,6 @@ namespace GroceryStorebll
                 "AND NOT EXISTS (SELECT 1 FROM tbl_ProductDetail_Master_Test WHERE SubSub_Pro_CatId = @ChildCatId)", "@CatId", catId, "@SubCatId", subCatId, "@ChildCatId", childCatId);
             ps.statusmsg = ps.status == 0 ? "Child category has products" : "";
             return ps;
-        }
-
-        private static SqlCommand Command(SqlConnection conn, string sql, object[] p)
-        {
-            SqlCommand cmd = new SqlCommand(sql, conn);
-            for (int i = 0; i < p.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)p[i], p[i + 1] ?? DBNull.Value);
-            return cmd;
-        }
-
-        private static DataSet Fill(SqlConnection conn, string sql, params object[] p)
-        {
-            DataSet ds = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(Command(conn, sql, p)))
-                da.Fill(ds);
-            return ds;
-        }
-
-        private static int Execute(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteNonQuery(); }
-            finally { if (open) conn.Close(); }
-        }
-
-        private static object Scalar(SqlConnection conn, string sql, params object[] p)
-        {
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try { return Command(conn, sql, p).ExecuteScalar(); }
-            finally { if (open) conn.Close(); }
         }
     }
 }

@@ -17,7 +17,7 @@
                 <ItemTemplate><asp:Label ID="lblProductName" runat="server" Text='<%# Eval("ProductName") %>'></asp:Label></ItemTemplate>
             </asp:TemplateField>
             <asp:TemplateField HeaderText="MRP">
-                <ItemTemplate><asp:Label ID="lblMRP" runat="server" Text='<%# Eval("MRP") %>'></asp:Label></ItemTemplate>
+                <ItemTemplate><asp:Label ID="lblMRP" runat="server" Text='<%# Eval("Price_MRP") %>'></asp:Label></ItemTemplate>
             </asp:TemplateField>
             <asp:TemplateField HeaderText="Selling price">
                 <ItemTemplate><asp:Label ID="lblSellingPrice" runat="server" Text='<%# Eval("selling_Price") %>'></asp:Label></ItemTemplate>

@@ -7,10 +7,10 @@
             <asp:TemplateField>
                 <ItemTemplate><asp:CheckBox ID="chkCtrl" runat="server" /></ItemTemplate>
             </asp:TemplateField>
-            <asp:BoundField DataField="PlanName" HeaderText="Plan" />
-            <asp:BoundField DataField="Plan_Validity" HeaderText="Validity (days)" />
-            <asp:BoundField DataField="Commission" HeaderText="Commission" />
-            <asp:BoundField DataField="Price" HeaderText="Price (Rs.)" />
+            <asp:BoundField DataField="Plan_Name" HeaderText="Plan" />
+            <asp:BoundField DataField="Plan_Validity" HeaderText="Validity" />
+            <asp:BoundField DataField="Plan_Commission" HeaderText="Commission" />
+            <asp:BoundField DataField="Plan_Price" HeaderText="Price (Rs.)" />
         </Columns>
     </asp:GridView>
     <asp:Button ID="btnSubmit" runat="server" Text="Pay for the chosen plan" OnClick="btnSubmit_Click" />

@@ -7,12 +7,24 @@
             <asp:BoundField DataField="OrderId" HeaderText="Order" />
             <asp:BoundField DataField="Order_Date" HeaderText="Date" />
             <asp:BoundField DataField="Basket_Product" HeaderText="Products / Basket" />
-            <asp:BoundField DataField="Total_Amount" HeaderText="Amount" />
+            <asp:BoundField DataField="Order_Total" HeaderText="Amount" />
+            <asp:BoundField DataField="Order_Status" HeaderText="Status" />
             <asp:TemplateField HeaderText="Details">
                 <ItemTemplate><asp:GridView ID="GVOrder_Details" runat="server" AutoGenerateColumns="true"></asp:GridView></ItemTemplate>
             </asp:TemplateField>
         </Columns>
     </asp:GridView>
-    <h3>Basket orders</h3>
-    <asp:GridView ID="GVBasket" runat="server" AutoGenerateColumns="true" EmptyDataText="No basket orders"></asp:GridView>
+    <h3>Sold items</h3>
+    <asp:GridView ID="GVBasket" runat="server" AutoGenerateColumns="false" EmptyDataText="No sold items">
+        <Columns>
+            <asp:BoundField DataField="OrderId" HeaderText="Order" />
+            <asp:BoundField DataField="Order_Date" HeaderText="Date" />
+            <asp:BoundField DataField="Basket_Product" HeaderText="Products / Basket" />
+            <asp:BoundField DataField="ItemId" HeaderText="Product / Basket Id" />
+            <asp:BoundField DataField="ItemName" HeaderText="Name" />
+            <asp:BoundField DataField="Quantity" HeaderText="Quantity" />
+            <asp:BoundField DataField="Selling_Price" HeaderText="Price" />
+            <asp:BoundField DataField="Order_Status" HeaderText="Status" />
+        </Columns>
+    </asp:GridView>
 </asp:Content>

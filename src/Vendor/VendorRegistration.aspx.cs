@@ -122,7 +122,7 @@ namespace GroceryStore.Vendor
                 System.Net.NetworkCredential setCredential = new System.Net.NetworkCredential("seller.desk@mail.example", "<smtp-password>");
                 SmtpMail.EnableSsl = true;
 
-                SmtpMail.UseDefaultCredentials = true;
+                SmtpMail.UseDefaultCredentials = false;
 
                 SmtpMail.Credentials = setCredential;
 
