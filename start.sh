@@ -39,7 +39,9 @@ start() { local name=$1; shift; nohup "$@" > "$run/$name.log" 2>&1 & echo $! > "
 start sqlserver dotnet "$run/SqlServer/SqlServer.dll" 14330 "$root/src/App_Data/GroceryStore.sql" "$root/src/App_Data/GroceryStore.db"
 start mail dotnet "$run/MailServer/MailServer.dll" 587 "$run/cert.pem" "$run/key.pem" "$root/src/App_Data/Mail"
 start gateway dotnet "$run/PaymentGateway/PaymentGateway.dll" 443 "$run/cert.pem" "$run/key.pem"
-start fastcgi fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9000 /printlog=false
+# Mono has no OleDb: the Excel imports' failing OleDbConnection must not take the whole server down with it.
+sed 's#</configuration>#<runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime></configuration>#' /etc/mono/config > "$run/mono.config"
+start fastcgi env MONO_OPTIONS="--config $run/mono.config" fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9000 /printlog=false
 sed "s#@RUN@#$run#g" > "$run/nginx.conf" <<'CONF'
 worker_processes 1;
 pid @RUN@/nginx.pid;

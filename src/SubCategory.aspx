@@ -18,6 +18,5 @@
         <LayoutTemplate><ul><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></ul></LayoutTemplate>
         <ItemTemplate><li><img src='<%# FormatImageUrl(Eval("txtImage1_Url").ToString()) %>' alt="" width="80" /> <%# Eval("ProductName") %> (<%# Eval("Manufacturer") %>) Rs.<%# Eval("selling_Price") %>
                 <button type="button" data-id='<%# Eval("ProductId") %>' data-name="<%# Eval("ProductName") %>" data-price='<%# Eval("selling_Price") %>' onclick="addProduct(this)">Add to cart</button></li></ItemTemplate>
-        <EmptyDataTemplate>No products found.</EmptyDataTemplate>
     </asp:ListView>
 </asp:Content>

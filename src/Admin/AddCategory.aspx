@@ -9,6 +9,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <h2>Add Category</h2>
         <p>Category Name: <input type="text" name="catname" />
             <asp:CheckBox ID="chkStatus" runat="server" Text="Active" Checked="true" />

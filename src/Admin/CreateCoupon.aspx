@@ -6,6 +6,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <h2>Create Coupon</h2>
         <p>Coupon Code: <input type="text" id="txtcouponcode" runat="server" /></p>
         <p>Comment: <input type="text" id="txtcomment" runat="server" /></p>

@@ -6,6 +6,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <h2>Create Plans</h2>
         <p>Plan Name: <input type="text" id="txtplan" runat="server" />
             Price (Rs): <input type="text" id="txtplanRs" runat="server" />

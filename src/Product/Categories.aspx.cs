@@ -10,8 +10,8 @@ namespace GroceryStore.Product
      System.Data.SqlClient.SqlConnection conn = Connection.dbconnection();
      protected int Id;
      protected int subId;
-     protected int min;
-     protected int max;
+     protected int min = 5;
+     protected int max = 10000;
      string pin = string.Empty;
 
      protected void Page_Load(object sender, EventArgs e)
@@ -40,7 +40,7 @@ namespace GroceryStore.Product
          }
          if (txtPin.Text != "")
          {
-             Request.Cookies["Pincodecookie"]["Pincode"] = txtPin.Text;
+             Request.Cookies.Set(new HttpCookie("Pincodecookie") { ["Pincode"] = txtPin.Text });
              pin = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
              GroceryListView();
          }
@@ -188,8 +188,8 @@ namespace GroceryStore.Product
              {
                  Utility.ProcStatus status = new Utility.ProcStatus();
                  int topMenu = Convert.ToInt16(Request.QueryString["id"].ToString());
-                 int subMenu = 0;
-                 int subMenu1 = 0;
+                 int subMenu = Convert.ToInt16(Request.QueryString["sid"].ToString());
+                 int subMenu1 = Convert.ToInt16(Request.QueryString["ssid"].ToString());
 
                  if (!string.IsNullOrEmpty(pin))
                  {

@@ -12,8 +12,8 @@ namespace GroceryStore.Product
     {
         SqlConnection conn = Connection.dbconnection();
         string pin = string.Empty;
-        protected int min;
-        protected int max;
+        protected int min = 5;
+        protected int max = 10000;
         protected int Id;
         protected int subId;
         public new ProductMasterPage Master
@@ -54,7 +54,7 @@ namespace GroceryStore.Product
             if (txtPincode.Text != "")
             {
 
-                Request.Cookies["Pincodecookie"]["Pincode"] = txtPincode.Text;
+                Request.Cookies.Set(new HttpCookie("Pincodecookie") { ["Pincode"] = txtPincode.Text });
                 pin = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
                 GroceryListView();
             }

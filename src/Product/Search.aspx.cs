@@ -40,7 +40,7 @@ namespace GroceryStore.Product
 
             if (txtpincode.Text != "")
             {
-                Request.Cookies["Pincodecookie"]["Pincode"] = txtpincode.Text;
+                Request.Cookies.Set(new HttpCookie("Pincodecookie") { ["Pincode"] = txtpincode.Text });
                 pin = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
                 GroceryListView();
             }

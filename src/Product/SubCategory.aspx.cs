@@ -13,8 +13,8 @@ namespace GroceryStore.Product
         protected int Id;
         protected int subId;
         string pin = string.Empty;
-        protected int min;
-        protected int max;
+        protected int min = 5;
+        protected int max = 10000;
         protected void Page_Load(object sender, EventArgs e)
         {
 
@@ -40,7 +40,7 @@ namespace GroceryStore.Product
             }
             if (pincode.Text != "")
             {
-                Request.Cookies["Pincodecookie"]["Pincode"] = pincode.Text;
+                Request.Cookies.Set(new HttpCookie("Pincodecookie") { ["Pincode"] = pincode.Text });
                 pin = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
                 GroceryListView();
             }

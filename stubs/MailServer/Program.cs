@@ -7,7 +7,7 @@ using System.IO;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
-using System.Security.Authentication;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
@@ -19,8 +19,12 @@ static class Program
     static string folder;
     static int count;
 
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
+
     static int Main(string[] args)
     {
+        setenv("OPENSSL_CONF", Path.Combine(AppContext.BaseDirectory, "openssl.cnf"), 1); // before OpenSSL starts
         if (args.Length != 4)
         {
             Console.Error.WriteLine("usage: MailServer <port> <cert.pem> <key.pem> <mail folder>");
@@ -61,11 +65,7 @@ static class Program
                         case "STARTTLS":
                             Send(stream, "220 2.0.0 Ready to start TLS");
                             var ssl = new SslStream(stream);
-                            // Mono's SmtpClient asks for TLS 1.0 (SslProtocols.Default), so it is allowed here too.
-                            ssl.AuthenticateAsServer(new SslServerAuthenticationOptions { ServerCertificate = cert,
-#pragma warning disable SYSLIB0039
-                                EnabledSslProtocols = SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13 });
-#pragma warning restore SYSLIB0039
+                            ssl.AuthenticateAsServer(cert);
                             stream = ssl;
                             reader = new StreamReader(stream, Encoding.Latin1);
                             tls = true;
