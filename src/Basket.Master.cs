@@ -48,7 +48,7 @@ namespace GroceryStore
             myCookie["Pincode"] = txtPin1.Text;
             myCookie.Expires = DateTime.Now.AddDays(1);
             Response.Cookies.Add(myCookie);
-            lblPinOffer.InnerHtml = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
+            lblPinOffer.InnerHtml = myCookie["Pincode"];
         }
         protected void btncheckout_Click(object sender, EventArgs e)
         {

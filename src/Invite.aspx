@@ -7,6 +7,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <a id="A1" runat="server" href="~/Default.aspx">Home</a>
         <span id="login2" runat="server"><uc:Login ID="LoginModel" runat="server" /></span>
         <span id="signup" runat="server"><a href="Customer/UserRegister.aspx">Sign up</a></span>

@@ -17,7 +17,7 @@ CREATE TABLE Sub_Product_Category (
     Pro_CatId INT NOT NULL,
     Sub_Pro_CategorytName NVARCHAR(100) NOT NULL,
     Sub_Pro_Type NVARCHAR(100) NULL,
-    Sub_Pro_Image NVARCHAR(300) NULL,
+    Sub_Pro_Image NVARCHAR(300) NULL DEFAULT 'SubCategory.aspx',
     Sub_Pro_Status BIT NOT NULL DEFAULT 1,
     Created_Date DATETIME DEFAULT GETDATE()
 )
@@ -28,7 +28,7 @@ CREATE TABLE SubSub_Product_Category (
     Sub_Pro_CatId INT NOT NULL,
     SubSub_Pro_CategorytName NVARCHAR(100) NOT NULL,
     SubSub_Pro_Type NVARCHAR(100) NULL,
-    SubSub_Pro_Image NVARCHAR(300) NULL,
+    SubSub_Pro_Image NVARCHAR(300) NULL DEFAULT 'Categories.aspx',
     SubSub_Pro_Status BIT NOT NULL DEFAULT 1,
     Created_Date DATETIME DEFAULT GETDATE()
 )

@@ -9,6 +9,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <a id="A1" runat="server" href="~/Default.aspx">Home</a> | Hello <span id="lblUserName" runat="server"></span>
         <h2>Order Summary</h2>
         <asp:GridView ID="GVfinal" runat="server" AutoGenerateColumns="false" ShowFooter="true" OnRowDataBound="GVfinal_RowDataBound">

@@ -12,6 +12,7 @@
         <h2>My Addresses</h2>
         <asp:ListView ID="listViewAddress1" runat="server" DataKeyNames="locNo" OnItemDataBound="dataBound"
             OnItemDeleting="listViewAddress1_ItemDeleting" OnItemCommand="SelectDeliveryAddress">
+            <LayoutTemplate><div id="itemPlaceholder" runat="server"></div></LayoutTemplate>
             <ItemTemplate>
                 <div>
                     <b><asp:Label ID="lblNickname" runat="server" Text='<%# Eval("Cust_Add_Type") %>' /></b><br />

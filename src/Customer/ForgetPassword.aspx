@@ -6,6 +6,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <a id="A1" runat="server" href="~/Default.aspx">Home</a>
         <span id="login2" runat="server"><a href="../CustomerLogin.aspx">Sign in</a></span> <span id="lisignup" runat="server"><a href="UserRegister.aspx">Sign up</a></span>
         <span id="loggedinLI" runat="server" visible="false"><span id="lblUserName1" runat="server"></span></span>

@@ -6,7 +6,7 @@
             <asp:BoundField DataField="OrderId" HeaderText="Order" />
             <asp:BoundField DataField="Order_Date" HeaderText="Date" />
             <asp:BoundField DataField="Basket_Product" HeaderText="Type" />
-            <asp:BoundField DataField="Order_Amount" HeaderText="Amount" />
+            <asp:BoundField DataField="Order_Total" HeaderText="Amount" />
             <asp:BoundField DataField="Order_Status" HeaderText="Status" />
             <asp:TemplateField HeaderText="Details">
                 <ItemTemplate>

@@ -6,6 +6,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <div>Hello <span id="lblUserName" runat="server"></span> | <a href="../Logout.aspx">Logout (<span id="lblUserName1" runat="server"></span>)</a></div>
         <h2>My Profile</h2>
         <div>
