@@ -93,4 +93,32 @@ public sealed class Browser
         var response = await http.PostAsync(url, new StringContent(json, Encoding.UTF8, "application/json"));
         return await response.Content.ReadAsStringAsync();
     }
+
+    /// <summary>The raw body of the last PostMultipart answer (a download).</summary>
+    public byte[] Bytes;
+
+    /// <summary>As Post, sent as multipart/form-data with an optional file under the given FileUpload control's ID.</summary>
+    public async Task<string> PostMultipart(Dictionary<string, string> fields, string button, string fileControl = null, string fileName = null, byte[] file = null, string fileType = "image/png")
+    {
+        var form = new MultipartFormDataContent();
+        var values = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>"))
+        {
+            var name = Regex.Match(m.Value, "name=\"([^\"]*)\"");
+            if (name.Success) values[WebUtility.HtmlDecode(name.Groups[1].Value)] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+        }
+        foreach (var f in fields) values[Name(f.Key)] = f.Value;
+        values[Name(button)] = "x";
+        foreach (var v in values) form.Add(new StringContent(v.Value), v.Key);
+        if (fileControl != null)
+        {
+            var content = new ByteArrayContent(file);
+            content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(fileType);
+            form.Add(content, Name(fileControl), fileName);
+        }
+        var response = await http.PostAsync(Url, form);
+        Url = response.RequestMessage.RequestUri.ToString();
+        Bytes = await response.Content.ReadAsByteArrayAsync();
+        return Html = Encoding.UTF8.GetString(Bytes);
+    }
 }
