@@ -78,7 +78,7 @@ namespace GroceryStore
                     ("mailer@mail.example", "<smtp-password>");
 
                 smtp.EnableSsl = true; //SSL Required
-                smtp.UseDefaultCredentials = true;
+                smtp.UseDefaultCredentials = false;
                 smtp.Credentials = netCredential;
 
                 smtp.Send(mailMessage);

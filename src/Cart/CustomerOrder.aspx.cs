@@ -18,7 +18,7 @@ namespace GroceryStore.Cart
             try
             {
                 ShoppingCartModel cart = (ShoppingCartModel)Session["ShoppingCart"];
-                if (cart != null)
+                if (cart != null && cart._shoppingCartItem.Count > 0)
                 {
                     ProcStatus address = ManageOrderBal.getAddressBal(Convert.ToInt32(Session["MyAddress"].ToString()), conn);
                     int pincode = Convert.ToInt32(address.dsReturnEntity.Tables[0].Rows[0]["Cust_Zip"].ToString());

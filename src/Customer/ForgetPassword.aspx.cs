@@ -67,7 +67,7 @@ namespace GroceryStore.Customer
                     NetworkCredential Credentials = new NetworkCredential();
                     Credentials.UserName = "noreply@mail.example";
                     Credentials.Password = "<SMTP_PASSWORD>";
-                    client.UseDefaultCredentials = true;
+                    client.UseDefaultCredentials = false;
                     client.Credentials = Credentials;
                     client.Port = 587;
                     client.Send(msg);
