@@ -8,7 +8,7 @@ root=$(cd "$(dirname "$0")" && pwd)
 run=$root/.run
 stop() {
   [ -f "$run/nginx.pid" ] && nginx -c "$run/nginx.conf" -s stop 2>/dev/null || true
-  for p in "$run"/*.pid; do [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null; rm -f "$p"; done
+  for p in "$run"/*.pid; do [ -f "$p" ] && { kill "$(cat "$p")" 2>/dev/null || true; }; rm -f "$p"; done
   pkill -f "fastcgi-mono-server4.exe /applications=/:$root/src" 2>/dev/null || true
   return 0
 }
