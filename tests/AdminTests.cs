@@ -29,6 +29,17 @@ public class AdminTests
         return (cat, sub, child);
     }
 
+    /// <summary>Chooses in the auto-posting drop-down lists one after the other; chosen keeps every choice for the next posts.</summary>
+    static async Task<string> Choose(Browser browser, Dictionary<string, string> chosen, params string[] idValue)
+    {
+        for (int i = 0; i < idValue.Length; i += 2)
+        {
+            chosen[idValue[i]] = idValue[i + 1];
+            await browser.Post(chosen, eventTarget: idValue[i]);
+        }
+        return browser.Html;
+    }
+
     /// <summary>Clicks a link (Edit, Update, Delete) in the grid row showing the text, paging through the grid to find it.</summary>
     static async Task Click(Browser browser, string grid, string rowText, string link, Dictionary<string, string> fields = null)
     {
@@ -142,14 +153,13 @@ public class AdminTests
         string cat = SiteFixture.Sql($"INSERT INTO Product_Category (Pro_CategorytName) VALUES ('{name}'); SELECT last_insert_rowid()");
         var browser = await SignIn();
         await browser.Get("Admin/AddSubCategory.aspx");
-        var chosen = new Dictionary<string, string> { ["ProCategry"] = cat };
-        await browser.Post(chosen, eventTarget: "ProCategry");
-        Assert.Contains("No Records Found", browser.Html);
+        var chosen = new Dictionary<string, string>();
+        Assert.Contains("No Records Found", await Choose(browser, chosen, "ProCategry", cat));
         Assert.Contains("myfunctionSubCat();", await browser.Post(new(chosen) { ["catname"] = name + "Rice", ["chkStatus"] = "on" }, button: "btnSubmit"));
         await browser.Post(new(chosen) { ["catname"] = name + "Dal" }, button: "btnSubmit");
 
-        await browser.Post(chosen, eventTarget: "ProCategry");
-        Assert.Contains(name + "Dal", browser.Html);
+        await browser.Get("Admin/AddSubCategory.aspx");
+        Assert.Contains(name + "Dal", await Choose(browser, chosen, "ProCategry", cat));
         string id = SiteFixture.Sql($"SELECT Sub_Pro_CatId FROM Sub_Product_Category WHERE Sub_Pro_CategorytName = '{name}Rice'");
         await Click(browser, "GVSubCategory", name + "Rice", "Edit", chosen);
         await Click(browser, "GVSubCategory", ">Update</a>", "Update", new(chosen) { ["txtsubCat_Name"] = name + "Basmati", ["txtSubCat_Type"] = "Grain", ["chkbox2"] = "on" });
@@ -182,17 +192,14 @@ public class AdminTests
         string sub = SiteFixture.Sql($"INSERT INTO Sub_Product_Category (Pro_CatId, Sub_Pro_CategorytName) VALUES ({cat}, '{name}Sub'); SELECT last_insert_rowid()");
         var browser = await SignIn();
         await browser.Get("Admin/AddChildCategory.aspx");
-        var chosen = new Dictionary<string, string> { ["ddlPCat"] = cat };
-        await browser.Post(chosen, eventTarget: "ddlPCat");
-        chosen["ddlChildCat"] = sub;
-        Assert.Contains("alert('Add Sub-ChildCategory');", await browser.Post(chosen, eventTarget: "ddlChildCat"));
+        var chosen = new Dictionary<string, string>();
+        Assert.Contains("alert('Add Sub-ChildCategory');", await Choose(browser, chosen, "ddlPCat", cat, "ddlChildCat", sub));
         Assert.Contains("myfunctionSubSubCat();", await browser.Post(new(chosen) { ["catname"] = name + "Milk", ["chkStatus"] = "on" }, button: "btnSubmit"));
         string id = SiteFixture.Sql($"SELECT SubSub_Pro_CatId FROM SubSub_Product_Category WHERE Sub_Pro_CatId = {sub} AND SubSub_Pro_CategorytName = '{name}Milk'");
         Assert.NotNull(id);
 
-        await browser.Post(chosen, eventTarget: "ddlChildCat");
-        chosen["ddlChildCategory"] = id;
-        Assert.Contains(name + "Milk", await browser.Post(chosen, eventTarget: "ddlChildCategory"));
+        await browser.Get("Admin/AddChildCategory.aspx");
+        Assert.Contains(name + "Milk", await Choose(browser, chosen = new(), "ddlPCat", cat, "ddlChildCat", sub, "ddlChildCategory", id));
         await Click(browser, "GVChildCategory", name + "Milk", "Edit", chosen);
         await Click(browser, "GVChildCategory", ">Update</a>", "Update", new(chosen) { ["txtchildCat_Name"] = name + "Curd", ["txtChildCat_Type"] = "Dairy", ["chkbox3"] = "on" });
         Assert.Contains(name + "Curd", browser.Html);
@@ -209,14 +216,10 @@ public class AdminTests
         var (cat, sub, child) = Tree(name);
         var browser = await SignIn();
         await browser.Get("Admin/AddProduct.aspx");
-        var chosen = new Dictionary<string, string> { ["ddlCategory"] = cat };
-        Assert.Contains(name + "Sub", await browser.Post(chosen, eventTarget: "ddlCategory"));
-        chosen["ddlSubCategory"] = sub;
-        Assert.Contains(name + "Child", await browser.Post(chosen, eventTarget: "ddlSubCategory"));
-        chosen["ddlChildCategory"] = child;
-        await browser.Post(chosen, eventTarget: "ddlChildCategory");
-        chosen["ddlvarientname"] = "1";
-        Assert.Contains(">kg</option>", await browser.Post(chosen, eventTarget: "ddlvarientname"));
+        var chosen = new Dictionary<string, string>();
+        Assert.Contains(name + "Sub", await Choose(browser, chosen, "ddlCategory", cat));
+        Assert.Contains(name + "Child", await Choose(browser, chosen, "ddlSubCategory", sub));
+        Assert.Contains(">kg</option>", await Choose(browser, chosen, "ddlChildCategory", child, "ddlvarientname", "1"));
         string kg = SiteFixture.Sql("SELECT UId FROM tbl_Variant_Unit WHERE Unitname = 'kg'");
 
         await browser.PostMultipart(new(chosen)
@@ -242,16 +245,12 @@ public class AdminTests
             $"ProductName, Price_MRP, txtImage1_Url) VALUES ({cat}, {sub}, {child}, '{name}', '{name}Sub', '{name}Child', '{name}Tea', 80, 'ProductImages/old.png')");
         var browser = await SignIn();
         await browser.Get("Admin/ManageProduct.aspx");
-        var chosen = new Dictionary<string, string> { ["ddlCategory"] = cat };
-        await browser.Post(chosen, eventTarget: "ddlCategory");
-        chosen["ddlSubCategory"] = sub;
-        await browser.Post(chosen, eventTarget: "ddlSubCategory");
-        chosen["ddlChildCategory"] = child;
-        Assert.Contains(name + "Tea", await browser.Post(chosen, eventTarget: "ddlChildCategory"));
+        var chosen = new Dictionary<string, string>();
+        Assert.Contains(name + "Tea", await Choose(browser, chosen, "ddlCategory", cat, "ddlSubCategory", sub, "ddlChildCategory", child));
 
         await Click(browser, "gvmanageProduct", name + "Tea", "Edit", chosen);
         Assert.Matches("id=\"P1\"[^>]*display:\\s*block", browser.Html);
-        Assert.Matches($"name=\"txtProductName\"[^>]*value=\"{name}Tea\"", browser.Html);
+        Assert.Contains($"value=\"{name}Tea\"", Regex.Match(browser.Html, "<input[^>]*\"txtProductName\"[^>]*>").Value);
 
         await browser.PostMultipart(new(chosen) { ["txtProductName"] = name + "Green", ["txtPriseMrp"] = "95", ["txtProductStatus"] = "True" },
             "Sbumit", "ImageUpload1", "tea.png", Png);

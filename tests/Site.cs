@@ -121,4 +121,11 @@ public sealed class Browser
         Bytes = await response.Content.ReadAsByteArrayAsync();
         return Html = Encoding.UTF8.GetString(Bytes);
     }
+
+    /// <summary>A browser on another address of the site, e.g. http://www.Solrelix.com/ where the payment gateway sends users back.</summary>
+    public Browser(string baseAddress)
+    {
+        http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true }) { BaseAddress = new Uri(baseAddress) };
+        Url = baseAddress;
+    }
 }
