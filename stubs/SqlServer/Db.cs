@@ -23,6 +23,7 @@ static class Db
         bool create = !File.Exists(file);
         conn = new SqliteConnection("Data Source=" + file + ";Pooling=False");
         conn.Open();
+        raw.sqlite3_busy_timeout(conn.Handle, 10000); // the tests write to the same file
         if (!create) return;
         try
         {
