@@ -21,14 +21,17 @@ if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel mono-fastcgi-server4 nginx-light ca-certificates-mono openssl >/dev/null
 fi
 
-# The outside hosts the code names are pointed at this machine, with certificates from a local CA that Mono trusts.
+# The outside hosts the code names are pointed at this machine, with certificates from a local CA that Mono trusts
+# (kept for the machine, not the clone, and named anew: Mono's store keeps the first CA of a name).
+ca=/var/lib/grocerystore-ca
 grep -q "smtp.gmail.com" /etc/hosts || echo "127.0.0.1 smtp.gmail.com payment.atomtech.in www.Solrelix.com www.solrelix.com" >> /etc/hosts
-if [ ! -f "$run/cert.pem" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=GroceryStore local CA" -keyout "$run/ca.key" -out "$run/ca.pem" 2>/dev/null
-  openssl req -newkey rsa:2048 -nodes -subj "/CN=smtp.gmail.com" -keyout "$run/key.pem" -out "$run/cert.csr" 2>/dev/null
-  printf 'subjectAltName=DNS:smtp.gmail.com,DNS:payment.atomtech.in\nextendedKeyUsage=serverAuth\n' > "$run/cert.ext"
-  openssl x509 -req -in "$run/cert.csr" -CA "$run/ca.pem" -CAkey "$run/ca.key" -CAcreateserial -days 3650 -extfile "$run/cert.ext" -out "$run/cert.pem" 2>/dev/null
-  cp "$run/ca.pem" /usr/local/share/ca-certificates/grocerystore-local-ca.crt
+if [ ! -f "$ca/cert.pem" ]; then
+  mkdir -p "$ca"
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=GroceryStore local CA $(date +%s)" -keyout "$ca/ca.key" -out "$ca/ca.pem" 2>/dev/null
+  openssl req -newkey rsa:2048 -nodes -subj "/CN=smtp.gmail.com" -keyout "$ca/key.pem" -out "$ca/cert.csr" 2>/dev/null
+  printf 'subjectAltName=DNS:smtp.gmail.com,DNS:payment.atomtech.in\nextendedKeyUsage=serverAuth\n' > "$ca/cert.ext"
+  openssl x509 -req -in "$ca/cert.csr" -CA "$ca/ca.pem" -CAkey "$ca/ca.key" -CAcreateserial -days 3650 -extfile "$ca/cert.ext" -out "$ca/cert.pem" 2>/dev/null
+  cp "$ca/ca.pem" /usr/local/share/ca-certificates/grocerystore-local-ca.crt
   update-ca-certificates >/dev/null 2>&1
 fi
 
@@ -37,8 +40,8 @@ for s in SqlServer MailServer PaymentGateway; do dotnet build "$root/stubs/$s/$s
 
 start() { local name=$1; shift; nohup "$@" > "$run/$name.log" 2>&1 & echo $! > "$run/$name.pid"; }
 start sqlserver dotnet "$run/SqlServer/SqlServer.dll" 14330 "$root/src/App_Data/GroceryStore.sql" "$root/src/App_Data/GroceryStore.db"
-start mail dotnet "$run/MailServer/MailServer.dll" 587 "$run/cert.pem" "$run/key.pem" "$root/src/App_Data/Mail"
-start gateway dotnet "$run/PaymentGateway/PaymentGateway.dll" 443 "$run/cert.pem" "$run/key.pem"
+start mail dotnet "$run/MailServer/MailServer.dll" 587 "$ca/cert.pem" "$ca/key.pem" "$root/src/App_Data/Mail"
+start gateway dotnet "$run/PaymentGateway/PaymentGateway.dll" 443 "$ca/cert.pem" "$ca/key.pem"
 # Mono has no OleDb: the Excel imports' failing OleDbConnection must not take the whole server down with it.
 sed 's#</configuration>#<runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime></configuration>#' /etc/mono/config > "$run/mono.config"
 start fastcgi env MONO_OPTIONS="--config $run/mono.config" fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9000 /printlog=false
