@@ -88,17 +88,11 @@ namespace GroceryStorebll
         public static ProcStatus SaveTransDatabal(string merTxn, string mmpTxn, string amount, string bankName, string bankTxn, string cardNumber, string txnDate, int payerId, string firstName, string payerName, string mobile, int refId, string txnStatus, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
-            bool open = conn.State == ConnectionState.Closed;
-            if (open) conn.Open();
-            try
-            {
-                ps.status = Convert.ToInt32(Command(conn,
-                    "INSERT INTO tbl_Payment_Transaction (Mer_Txn, Mmp_Txn, Amount, Bank_Name, Bank_Txn, Card_Number, Txn_Date, Payer_Id, First_Name, Payer_Name, Mobile, Ref_Id, Txn_Status) " +
-                    "VALUES (@MerTxn, @MmpTxn, @Amount, @BankName, @BankTxn, @CardNumber, @TxnDate, @PayerId, @FirstName, @PayerName, @Mobile, @RefId, @TxnStatus); SELECT SCOPE_IDENTITY()",
-                    "@MerTxn", merTxn, "@MmpTxn", mmpTxn, "@Amount", amount, "@BankName", bankName, "@BankTxn", bankTxn, "@CardNumber", cardNumber, "@TxnDate", txnDate,
-                    "@PayerId", payerId, "@FirstName", firstName, "@PayerName", payerName, "@Mobile", mobile, "@RefId", refId, "@TxnStatus", txnStatus).ExecuteScalar());
-            }
-            finally { if (open) conn.Close(); }
+            ps.status = Convert.ToInt32(Scalar(conn,
+                "INSERT INTO tbl_Payment_Transaction (Mer_Txn, Mmp_Txn, Amount, Bank_Name, Bank_Txn, Card_Number, Txn_Date, Payer_Id, First_Name, Payer_Name, Mobile, Ref_Id, Txn_Status) " +
+                "VALUES (@MerTxn, @MmpTxn, @Amount, @BankName, @BankTxn, @CardNumber, @TxnDate, @PayerId, @FirstName, @PayerName, @Mobile, @RefId, @TxnStatus); SELECT SCOPE_IDENTITY()",
+                "@MerTxn", merTxn, "@MmpTxn", mmpTxn, "@Amount", amount, "@BankName", bankName, "@BankTxn", bankTxn, "@CardNumber", cardNumber, "@TxnDate", txnDate,
+                "@PayerId", payerId, "@FirstName", firstName, "@PayerName", payerName, "@Mobile", mobile, "@RefId", refId, "@TxnStatus", txnStatus));
             return ps;
         }
 
