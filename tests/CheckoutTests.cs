@@ -119,6 +119,19 @@ public class CheckoutTests
     }
 
     [Fact]
+    public async Task ACartEmptiedAfterItsSummaryShowsNoLinesAndOrdersNothing()
+    {
+        var (s, browser, cust, _) = await Summary();
+        await browser.Get("Search.aspx?textSearch=" + s.U);
+        await browser.Call("AddtoCart.aspx/DelProduct", $"{{\"ProductId\":{s.Apple}}}");
+        await browser.Call("AddtoCart.aspx/DelProduct", $"{{\"ProductId\":{s.Bread}}}");
+        Assert.Empty(Rows(await Checkout(browser)));
+        Assert.EndsWith("/Cart/Order_Summery.aspx", browser.Url);
+        Assert.DoesNotContain("myfunction();", await browser.Post(new(), button: "btnConfirmOrder"));
+        Assert.Equal("0", SiteFixture.Sql($"SELECT COUNT(*) FROM tbl_Order_Master WHERE Cust_ID = {cust}"));
+    }
+
+    [Fact]
     public async Task BasketOfferOrderShowsAsBasketInMyOrder()
     {
         var s = NewShop();

@@ -18,6 +18,7 @@ namespace GroceryStore.Cart
             try
             {
                 ShoppingCartModel cart = (ShoppingCartModel)Session["ShoppingCart"];
+                Session.Remove("finalOrder");
                 if (cart != null && cart._shoppingCartItem.Count > 0)
                 {
                     ProcStatus address = ManageOrderBal.getAddressBal(Convert.ToInt32(Session["MyAddress"].ToString()), conn);

@@ -174,7 +174,7 @@ namespace GroceryStore.Vendor
             {
                 vendor = new GroceryStore.Common.VendorProfile();
                 TellavanError.SendExcepToDB(ex, "checkVendorSubscription", 0, vendor.Vendorid, 0);
-                Response.Redirect("Error.aspx?code=XX013");
+                Response.Redirect("../Error.aspx?code=XX013");
             }
         }
 

@@ -59,7 +59,7 @@ namespace GroceryStore.Vendor
                 VendorProfile vendor = new VendorProfile();
 
                 TellavanError.SendExcepToDB(excp, "checkVendorSubscription", 0, vendor.Vendorid,0);
-                Response.Redirect("Error.aspx?code=XX06");
+                Response.Redirect("../Error.aspx?code=XX06");
             }
         }
 
