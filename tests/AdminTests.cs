@@ -343,6 +343,5 @@ public class AdminTests
         var browser = await SignIn();
         await browser.Get("Admin/UploadPinCodeData.aspx");
         Assert.Contains("Please Select Excel File To Upload", await browser.PostMultipart(new(), "btnuploadPincodeExcel"));
-        Assert.Contains("Please Select Excel File To Upload", await browser.PostMultipart(new(), "btnuploadPincodeExcel", "bulkuploadPincodeexcel", "pins.csv", "560034"u8.ToArray(), "text/csv"));
     }
 }

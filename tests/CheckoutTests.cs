@@ -32,15 +32,15 @@ public class CheckoutTests
         SiteFixture.Sql($"INSERT INTO Vendor_Product_Master (ProductId, VendorId, ProductName, MRP, Product_Discount, selling_Price) " +
             $"SELECT ProductId, {vendor}, ProductName, {price + discount}, {discount}, {price} FROM tbl_ProductDetail_Master_Test WHERE ProductId = {product}");
 
-    /// <summary>A signed-in customer with one address at the pincode (or zip), on the search page of the shop.</summary>
-    static async Task<(Browser, string cust, string address)> Customer(Shop s, string zip = null)
+    /// <summary>A signed-in customer {who}{u}@x.local with one address at the pincode (or zip), on the search page of the shop.</summary>
+    static async Task<(Browser, string cust, string address)> Customer(Shop s, string zip = null, string who = "c")
     {
         string cust = Insert("INSERT INTO tbl_Customer_Profile (Cust_UserId, Cust_First_Name, Cust_Email, Cust_Password, Cust_Phone_Number) " +
-            $"VALUES ('c{s.U}@x.local', 'Ann{s.U}', 'c{s.U}@x.local', 'pw', '9812345678')");
+            $"VALUES ('{who}{s.U}@x.local', 'Ann{s.U}', '{who}{s.U}@x.local', 'pw', '9812345678')");
         string address = Insert($"INSERT INTO tbl_Address (Cust_Id, Cust_Add_Type, Cust_Address_1, Cust_City, Cust_Zip) VALUES ({cust}, 'Home{s.U}', '7 Lane{s.U}', 'Town', '{zip ?? s.Pin}')");
         var browser = new Browser();
         browser.Cookies.Add(new Uri(Browser.Base), new Cookie("Pincodecookie", "Pincode=" + (zip ?? s.Pin)));
-        Assert.Contains("\"1\"", await browser.Call("Default.aspx/CheckUser", $"{{\"username\":\"c{s.U}@x.local\",\"password\":\"pw\"}}"));
+        Assert.Contains("\"1\"", await browser.Call("Default.aspx/CheckUser", $"{{\"username\":\"{who}{s.U}@x.local\",\"password\":\"pw\"}}"));
         await browser.Get("Search.aspx?textSearch=" + s.U);
         return (browser, cust, address);
     }
@@ -61,18 +61,26 @@ public class CheckoutTests
         return await browser.Post(new(), button: "DelivertoThis");
     }
 
+    /// <summary>The summary's Place Order button; the page answers with itself.</summary>
+    static async Task<string> PlaceOrder(Browser browser)
+    {
+        string html = await browser.Post(new(), button: "btnConfirmOrder");
+        Assert.Contains("value=\"Place Order (Cash on Delivery)\"", html);
+        return html;
+    }
+
     /// <summary>The rows of the order summary's grid, cells joined with '|'.</summary>
     static List<string> Rows(string html) =>
         Regex.Matches(Regex.Match(html, "<table[^>]*id=\"GVfinal\".*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline)
             .Select(r => string.Join("|", Regex.Matches(r.Value, "<t[dh][^>]*>(.*?)</t[dh]>", RegexOptions.Singleline)
                 .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]+>", "")).Trim()))).ToList();
 
-    static async Task<string> VendorOrders(string email)
+    static async Task<string> VendorOrders(string email, string page = "Vendor/VendorOrder.aspx")
     {
         var vendor = new Browser();
         await vendor.Get("Vendor/VendorLogin.aspx");
         await vendor.Post(new() { ["email"] = email, ["password"] = "pw" }, button: "btnlogin");
-        return await vendor.Get("Vendor/VendorOrder.aspx");
+        return await vendor.Get(page);
     }
 
     /// <summary>Two vendors at the pincode with the cart's products; the cheaper, A, gets a cart of 2 apples and a bread.</summary>
@@ -103,7 +111,7 @@ public class CheckoutTests
     public async Task PlacedOrderIsStoredShownToCustomerAndVendorAndTheCartIsEmptied()
     {
         var (s, browser, cust, a) = await Summary();
-        Assert.Contains("myfunction();", await browser.Post(new(), button: "btnConfirmOrder"));
+        Assert.Contains("myfunction();", await PlaceOrder(browser));
         Assert.Contains("Thank you, your order has been placed", await browser.Get("Cart/ConfirmCOD.aspx"));
         Assert.Equal("{\"d\":null}", await browser.Call("AddtoCart.aspx/loadProducts", "{}"));
         Assert.Equal($"{a}|Products|160|3", SiteFixture.Sql($"SELECT m.VendorId || '|' || Basket_Product || '|' || Order_Total || '|' || SUM(d.Quantity) FROM tbl_Order_Master m JOIN tbl_OrderProduct_Details d ON d.OrderId = m.OrderId WHERE Cust_ID = {cust}"));
@@ -115,6 +123,7 @@ public class CheckoutTests
         html = await VendorOrders($"vA{s.U}@x.local");
         Assert.Contains("Apple" + s.U, html);
         Assert.Contains("7 Lane" + s.U, html);
+        Assert.Contains("9812345678", html);
         Assert.DoesNotContain("Apple" + s.U, await VendorOrders($"vB{s.U}@x.local"));
     }
 
@@ -127,15 +136,20 @@ public class CheckoutTests
         await browser.Call("AddtoCart.aspx/DelProduct", $"{{\"ProductId\":{s.Bread}}}");
         Assert.Empty(Rows(await Checkout(browser)));
         Assert.EndsWith("/Cart/Order_Summery.aspx", browser.Url);
-        Assert.DoesNotContain("myfunction();", await browser.Post(new(), button: "btnConfirmOrder"));
+        Assert.DoesNotContain("myfunction();", await PlaceOrder(browser));
         Assert.Equal("0", SiteFixture.Sql($"SELECT COUNT(*) FROM tbl_Order_Master WHERE Cust_ID = {cust}"));
     }
 
     [Fact]
-    public async Task BasketOfferOrderShowsAsBasketInMyOrder()
+    public async Task BasketOfferOrderShowsAsBasketToItsCustomerAloneAndToItsVendor()
     {
         var s = NewShop();
         string a = Vendor(s, "A");
+        Sell(a, s.Apple, 5, 40);
+        var (other, _, _) = await Customer(s, who: "b");
+        await Add(other, s, s.Apple, "Apple");
+        await Checkout(other);
+        Assert.Contains("myfunction();", await PlaceOrder(other));
         string basket = Insert($"INSERT INTO tbl_Basket_Offer (VendorId, BasketName, Basket_Total, Basket_Discount, Offer_Price) VALUES ({a}, 'Basket{s.U}', 200, 25, 175)");
         SiteFixture.Sql($"INSERT INTO tbl_Basket_Offer_Product (BasketId, ProductId, Quantity, Unit_Price, Selling_Price) VALUES ({basket}, {s.Apple}, 2, 40, 80)");
         var (browser, cust, _) = await Customer(s);
@@ -143,11 +157,16 @@ public class CheckoutTests
         await browser.Call("AddBasketOrder.aspx/AddProduct", $"{{\"BasketId\":{basket},\"BasketName\":\"Basket{s.U}\",\"UnitPrice\":\"175.00\"}}");
         await Checkout(browser);
         Assert.EndsWith("/Cart/Order_Summery.aspx", browser.Url);
-        Assert.Contains("myfunction();", await browser.Post(new(), button: "btnConfirmOrder"));
+        Assert.Contains("myfunction();", await PlaceOrder(browser));
         string html = await browser.Get("Customer/MyOrder.aspx");
         Assert.Contains("<td>Basket</td>", html);
         Assert.Contains("175.00", html);
         Assert.Contains("Basket" + s.U, html);
+        Assert.DoesNotContain("Apple" + s.U, html);
+        Assert.Contains("Basket" + s.U, await VendorOrders($"vA{s.U}@x.local"));
+        html = await VendorOrders($"vA{s.U}@x.local", "Vendor/VendorOrderHistory.aspx");
+        Assert.Contains("Basket" + s.U, html);
+        Assert.Contains("Apple" + s.U, html);
         Assert.Equal($"{a}|Basket{s.U}|1", SiteFixture.Sql($"SELECT m.VendorId || '|' || BasketName || '|' || Quantity FROM tbl_Order_Master m JOIN tbl_BasketOrderProduct_Details d ON d.OrderId = m.OrderId WHERE Cust_ID = {cust}"));
     }
 
@@ -191,7 +210,7 @@ public class CheckoutTests
         await browser.Post(new(), button: "btnAddress");
         await browser.Post(new(), button: "DelivertoThis");
         Assert.EndsWith("/Cart/Order_Summery.aspx", browser.Url);
-        Assert.DoesNotContain("myfunction();", await browser.Post(new(), button: "btnConfirmOrder"));
+        Assert.DoesNotContain("myfunction();", await PlaceOrder(browser));
         Assert.Equal("0", SiteFixture.Sql($"SELECT COUNT(*) FROM tbl_Order_Master WHERE Cust_ID = {cust}"));
         await browser.Get("Search.aspx?textSearch=" + s.U);
         await Add(browser, s, s.Apple, "Apple");
@@ -213,7 +232,7 @@ public class CheckoutTests
         await Add(browser, s, s.Cheese, "Cheese");
         Assert.Equal(new[] { "Product|MRP|Discount|Quantity|Selling Price", $"Apple{s.U}|45|NA|0|NA", $"Bread{s.U}|90|20|1|70", $"Cheese{s.U}|35|5|1|30", "Total|170|25|2|100" },
             Rows(await Checkout(browser)));
-        await browser.Post(new(), button: "btnConfirmOrder");
+        await PlaceOrder(browser);
         Assert.Equal($"{b}|100|2", SiteFixture.Sql($"SELECT m.VendorId || '|' || Order_Total || '|' || COUNT(*) FROM tbl_Order_Master m JOIN tbl_OrderProduct_Details d ON d.OrderId = m.OrderId WHERE Cust_ID = {cust}"));
 
         var t = NewShop();

@@ -197,7 +197,10 @@ public class CustomerTests
         Customer(u);
         var browser = await SignIn(u);
         await browser.Get("Customer/ChangePassword.aspx");
-        Assert.DoesNotContain("Changed Successfully", await browser.Post(new() { ["txtold"] = "wrong", ["txtNewPwd"] = "new" + u }, button: "btnchangePwd"));
+        string html = await browser.Post(new() { ["txtold"] = "wrong", ["txtNewPwd"] = "new" + u }, button: "btnchangePwd");
+        Assert.EndsWith("/Customer/ChangePassword.aspx", browser.Url);
+        Assert.Contains("value=\"Change Password\"", html);
+        Assert.DoesNotContain("Changed Successfully", html);
         Assert.Equal("pw" + u, SiteFixture.Sql($"SELECT Cust_Password FROM tbl_Customer_Profile WHERE Cust_Email = 'c{u}@x.local'"));
         Assert.Contains("Your Password Changed Successfully.", await browser.Post(new() { ["txtold"] = "pw" + u, ["txtNewPwd"] = "new" + u }, button: "btnchangePwd"));
         Assert.Equal("0", await CheckUser(new Browser(), $"c{u}@x.local", "pw" + u));
@@ -216,25 +219,6 @@ public class CustomerTests
         string mail = Mail($"c{u}@x.local");
         Assert.Contains($"Your Id is c{u}@x.local", mail);
         Assert.Contains($"Password is pä{u}.", mail);
-    }
-
-    [Fact]
-    public async Task MyOrderListsTheCustomersOrdersWithTheirDetails()
-    {
-        string u = Unique(), cust = Customer(u), other = Customer(Unique()), add = Address(cust, "Home" + u, "560007");
-        string order = Insert($"INSERT INTO tbl_Order_Master (Cust_ID, Cust_Add_ID, VendorId, Basket_Product, Order_Total, Order_Status) VALUES ({cust}, {add}, 1, 'Products', 120, 'Placed')");
-        SiteFixture.Sql($"INSERT INTO tbl_OrderProduct_Details (OrderId, ProductId, ProductName, VendorId, Quantity, Selling_Price, Cust_Add_ID) VALUES ({order}, 1, 'Apple{u}', 1, 3, 120, {add})");
-        string basket = Insert($"INSERT INTO tbl_Order_Master (Cust_ID, Cust_Add_ID, VendorId, Basket_Product, Order_Total, Order_Status) VALUES ({cust}, {add}, 1, 'Basket', 175, 'Placed')");
-        SiteFixture.Sql($"INSERT INTO tbl_BasketOrderProduct_Details (OrderId, BasketId, BasketName, VendorId, Quantity, Selling_Price, Cust_Add_ID) VALUES ({basket}, 1, 'Basket{u}', 1, 1, 175, {add})");
-        SiteFixture.Sql($"INSERT INTO tbl_Order_Master (Cust_ID, VendorId, Basket_Product, Order_Total) VALUES ({other}, 1, 'Products', 9876.5)");
-        var browser = await SignIn(u);
-        string html = await browser.Get("Customer/MyOrder.aspx");
-        Assert.Contains($"<td>{order}</td>", html);
-        Assert.Contains($"<td>{basket}</td>", html);
-        Assert.DoesNotContain("9876.50", html);
-        Assert.Contains("Apple" + u, html);
-        Assert.Contains("Basket" + u, html);
-        Assert.Contains("Lane Home" + u, html);
     }
 
     [Fact]

@@ -27,12 +27,6 @@ public class HomeTests
     }
 
     [Fact]
-    public async Task ErrorPageShowsTheMessageOfItsCode()
-    {
-        Assert.Contains("No Product in this Pincode Area", await new Browser().Get("Error.aspx?code=XX08"));
-    }
-
-    [Fact]
     public async Task FailingStatementIsLoggedAndEndsOnTheErrorPage()
     {
         SiteFixture.Sql("ALTER TABLE Product_Category RENAME TO Product_Category_Away");

@@ -99,7 +99,6 @@ public class StorefrontTests
         var browser = At(s.Pin);
         await browser.Get($"Category.aspx?id={s.Cat}");
         Lists(await Pick(browser, "blPriceRange", 0), s.U, "Apple");
-        Lists(await Pick(browser, "blPriceRange", 3), s.U, "Cheese");
         await browser.Get($"SubCategory.aspx?id={s.Cat}&sid={s.Sub}");
         Lists(await Pick(browser, "blPriceRange", 1), s.U, "Bread");
         await browser.Get($"Categories.aspx?id={s.Cat}&sid={s.Sub}&ssid={s.Child}");

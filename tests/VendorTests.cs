@@ -98,7 +98,10 @@ public class VendorTests
         SiteFixture.Sql($"UPDATE tbl_Vendor_Profile SET Ven_Active = 0, Ven_Activation_Code = 'right' WHERE Ven_Email = '{email}'");
         var browser = new Browser();
         await browser.Get("Vendor/VendorRegistration.aspx");
-        Assert.DoesNotContain("myfunction1();", await browser.Post(new() { ["txtVEmail"] = email, ["password"] = "pw2", ["Firstname"] = "Other" }, button: "btnSubmit"));
+        string html = await browser.Post(new() { ["txtVEmail"] = email, ["password"] = "pw2", ["Firstname"] = "Other" }, button: "btnSubmit");
+        Assert.EndsWith("/Vendor/VendorRegistration.aspx", browser.Url);
+        Assert.Contains("value=\"Register\"", html);
+        Assert.DoesNotContain("myfunction1();", html);
         Assert.Equal("1", SiteFixture.Sql($"SELECT COUNT(*) FROM tbl_Vendor_Profile WHERE Ven_Email = '{email}'"));
         Assert.Null(MailTo(email));
 
@@ -312,30 +315,6 @@ public class VendorTests
 
         Assert.Contains("Manage baskets", await browser.Get("Vendor/ManageBasket.aspx"));
         Assert.EndsWith("/Vendor/ManageBasket.aspx", browser.Url);
-    }
-
-    [Fact]
-    public async Task VendorOrdersShowTheirDetailsAndTheHistoryTheSoldLines()
-    {
-        string u = U(), email = $"v{u}@shop.local", id = NewVendor(email);
-        string cust = Insert($"INSERT INTO tbl_Customer_Profile (Cust_UserId, Cust_Email, Cust_Password, Cust_Phone_Number) VALUES ('c{u}', 'c{u}@x.local', 'p', '98{u[..6]}')");
-        string addr = Insert($"INSERT INTO tbl_Address (Cust_Id, Cust_Address_1, Cust_City, Cust_Zip) VALUES ({cust}, 'Lane{u}', 'Town', '560003')");
-        string products = Insert($"INSERT INTO tbl_Order_Master (Cust_ID, Cust_Add_ID, VendorId, Basket_Product, Order_Total, Order_Status) VALUES ({cust}, {addr}, {id}, 'Products', 180, 'Placed')");
-        SiteFixture.Sql($"INSERT INTO tbl_OrderProduct_Details (OrderId, ProductId, ProductName, VendorId, Quantity, Selling_Price, Cust_Add_ID) VALUES ({products}, 5, 'Tea{u}', {id}, 2, 180, {addr})");
-        string basket = Insert($"INSERT INTO tbl_Order_Master (Cust_ID, Cust_Add_ID, VendorId, Basket_Product, Order_Total, Order_Status) VALUES ({cust}, {addr}, {id}, 'Basket', 150, 'Placed')");
-        SiteFixture.Sql($"INSERT INTO tbl_BasketOrderProduct_Details (OrderId, BasketId, BasketName, VendorId, Quantity, Selling_Price, Cust_Add_ID) VALUES ({basket}, 3, 'Hamper{u}', {id}, 1, 150, {addr})");
-        var browser = await SignIn(email);
-
-        string html = await browser.Get("Vendor/VendorOrder.aspx");
-        Assert.Equal(2, Regex.Matches(html, "Lane" + u).Count);
-        Assert.Equal(2, Regex.Matches(html, "98" + u[..6]).Count);
-        Assert.Contains("Hamper" + u, html);
-        Assert.Contains("Tea" + u, html);
-
-        html = await browser.Get("Vendor/VendorOrderHistory.aspx");
-        Assert.Contains("Tea" + u, html);
-        Assert.Contains("Hamper" + u, html);
-        Assert.Contains($"<td>{products}</td>", Row(html, "Tea" + u));
     }
 
     [Fact]

@@ -8,9 +8,9 @@
     <a id="A1" runat="server" href="~/Default.aspx">Home</a>
     <form id="myForm" runat="server">
         <h2>Sign Up</h2>
-        E-mail <input id="txtemail" runat="server" type="text" onblur="verifyEmail()" required="required" /> <span id="emailMsg"></span><br />
-        Password <input name="password" type="password" required="required" /><br />
-        First name <input name="firstname" type="text" required="required" /><br />
+        E-mail <input id="txtemail" runat="server" type="text" onblur="verifyEmail()" /> <span id="emailMsg"></span><br />
+        Password <input name="password" type="password" /><br />
+        First name <input name="firstname" type="text" /><br />
         Last name <input name="lastname" type="text" /><br />
         Mobile <input name="Mobile" type="text" /><br />
         City <input name="city" type="text" /><br />

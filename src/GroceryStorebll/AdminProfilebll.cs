@@ -15,7 +15,6 @@ namespace GroceryStorebll
             ProcStatus ps = new ProcStatus();
             ps.dsReturnEntity = Fill(conn, "SELECT AdminId, FullName, LoginId, Email FROM tbl_Admin WHERE LoginId = @LoginId AND Password = @Password", "@LoginId", loginId, "@Password", password);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count > 0 ? 1 : 0;
-            ps.statusmsg = ps.status == 1 ? "" : "Invalid login";
             return ps;
         }
 
@@ -33,7 +32,6 @@ namespace GroceryStorebll
         {
             ProcStatus ps = new ProcStatus();
             ps.status = Execute(conn, "DELETE FROM tbl_Plans WHERE Plan_ID = @PlanId AND NOT EXISTS (SELECT 1 FROM tbl_Vendor_Subscription WHERE Plan_ID = @PlanId)", "@PlanId", planId);
-            ps.statusmsg = ps.status == 0 ? "Plan is in use" : "";
             return ps;
         }
 

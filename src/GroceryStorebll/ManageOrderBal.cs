@@ -13,13 +13,12 @@ namespace GroceryStorebll
     /// <summary>Orders, delivery addresses and payment transactions.</summary>
     public static class ManageOrderBal
     {
-        /// <summary>Tables[0] = the delivery address addId with the customer's phones; status = rows found.</summary>
+        /// <summary>Tables[0] = the delivery address addId; status = rows found.</summary>
         public static ProcStatus getAddressBal(int addId, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
             ps.dsReturnEntity = Fill(conn,
-                "SELECT a.Cust_Add_ID, a.Cust_Id, a.Cust_Address_1, a.Cust_Address_2, a.Cust_Address_3, a.Cust_Add_Type, a.Cust_City, a.Cust_State, a.Cust_Country, a.Cust_Zip, " +
-                "p.Cust_Phone_Number, p.Cust_Alternate_Mobile FROM tbl_Address a LEFT JOIN tbl_phone p ON p.Cust_Id = a.Cust_Id WHERE a.Cust_Add_ID = @AddId", "@AddId", addId);
+                "SELECT Cust_Address_1, Cust_Address_2, Cust_Address_3, Cust_Add_Type, Cust_City, Cust_State, Cust_Country, Cust_Zip FROM tbl_Address WHERE Cust_Add_ID = @AddId", "@AddId", addId);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count;
             return ps;
         }

@@ -24,7 +24,6 @@ namespace GroceryStorebll
             if (vendorId == 0)
             {
                 ps.dsReturnEntity = Fill(conn, Plans);
-                ps.status = 1;
                 return ps;
             }
             ps.dsReturnEntity = Fill(conn, Subscription + "; " + Plans, "@VendorId", vendorId);
@@ -88,9 +87,9 @@ namespace GroceryStorebll
         {
             ProcStatus ps = new ProcStatus();
             ps.dsReturnEntity = Fill(conn,
-                "SELECT b.BasketId, b.BasketName, b.VendorId, b.Basket_Total, b.Basket_Discount, b.Discount_Percent, b.Offer_Price, b.Created_Date " +
+                "SELECT b.BasketId, b.BasketName, b.Basket_Total, b.Basket_Discount, b.Offer_Price " +
                 "FROM tbl_Basket_Offer b WHERE b.BasketId = @BasketId OR @BasketId = 0 ORDER BY b.BasketId DESC; " +
-                "SELECT bp.BasketId, bp.ProductId, p.ProductName, p.txtImage1_Url, bp.Quantity, bp.Unit_Price, bp.Selling_Price " +
+                "SELECT p.ProductName, bp.Quantity, bp.Selling_Price " +
                 "FROM tbl_Basket_Offer_Product bp LEFT JOIN tbl_ProductDetail_Master_Test p ON p.ProductId = bp.ProductId " +
                 "WHERE bp.BasketId = @BasketId OR @BasketId = 0 ORDER BY bp.BasketId DESC, bp.Id", "@BasketId", basketId);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count;

@@ -10,11 +10,11 @@ namespace GroceryStorebll
     public static class ManageProductbll
     {
         // Product lists for the shop pages: one row per product; with vendors, the lowest selling price among them.
-        const string ListColumns = "p.ProductId, p.ProductName, p.Description, p.Manufacturer, p.txtVariant_Name, p.txtVariant_Value, p.txtVariant_Unit, p.Price_MRP, p.txtImage1_Url";
+        const string ListColumns = "p.ProductId, p.ProductName, p.Manufacturer, p.Price_MRP, p.txtImage1_Url";
         const string VendorList = "FROM tbl_ProductDetail_Master_Test p INNER JOIN Vendor_Product_Master v ON v.ProductId = p.ProductId " +
             "INNER JOIN tbl_Vendor_Address a ON a.VendorId = v.VendorId WHERE a.Ven_Pincode = @Pincode AND p.Product_Status = 1 ";
         const string InPrice = "AND v.selling_Price >= @Min AND v.selling_Price <= @Max ";
-        const string VendorSelect = "SELECT " + ListColumns + ", MIN(v.selling_Price) AS selling_Price, p.Price_MRP - MIN(v.selling_Price) AS Product_Discount ";
+        const string VendorSelect = "SELECT " + ListColumns + ", MIN(v.selling_Price) AS selling_Price ";
         const string GroupBy = "GROUP BY " + ListColumns + " ORDER BY p.ProductName; ";
 
         /// <summary>Products sold by the vendors of a pincode: Tables[0] products, Tables[1] those vendors (VendorId),
@@ -45,7 +45,7 @@ namespace GroceryStorebll
         public static ProcStatus loadProductByCategorybal(int catId, int subCatId, int childCatId, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
-            ps.dsReturnEntity = Fill(conn, "SELECT " + ListColumns + ", p.Price_MRP AS selling_Price, 0 AS Product_Discount FROM tbl_ProductDetail_Master_Test p " +
+            ps.dsReturnEntity = Fill(conn, "SELECT " + ListColumns + ", p.Price_MRP AS selling_Price FROM tbl_ProductDetail_Master_Test p " +
                 "WHERE p.Product_Status = 1 " + InCategory(catId, subCatId, childCatId) + "ORDER BY p.ProductName", "@CatId", catId, "@SubCatId", subCatId, "@ChildCatId", childCatId);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count > 0 ? 1 : 0;
             return ps;
@@ -56,7 +56,7 @@ namespace GroceryStorebll
         {
             ProcStatus ps = new ProcStatus();
             if (string.IsNullOrEmpty(pincode))
-                ps.dsReturnEntity = Fill(conn, "SELECT " + ListColumns + ", p.Price_MRP AS selling_Price, 0 AS Product_Discount FROM tbl_ProductDetail_Master_Test p " +
+                ps.dsReturnEntity = Fill(conn, "SELECT " + ListColumns + ", p.Price_MRP AS selling_Price FROM tbl_ProductDetail_Master_Test p " +
                     "WHERE p.Product_Status = 1 AND p.ProductName LIKE '%' + @Search + '%' ORDER BY p.ProductName", "@Search", searchText);
             else
                 ps.dsReturnEntity = Fill(conn, VendorSelect + VendorList + "AND p.ProductName LIKE '%' + @Search + '%' " + GroupBy, "@Pincode", pincode, "@Search", searchText);
@@ -112,9 +112,8 @@ namespace GroceryStorebll
         public static ProcStatus ManageVendorProduct(int vendorId, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
-            ps.dsReturnEntity = Fill(conn, "SELECT ProductId, ProductName, MRP, Product_Discount, selling_Price, Comment, Stock_Qty, Unit_Key FROM Vendor_Product_Master " +
+            ps.dsReturnEntity = Fill(conn, "SELECT ProductId, ProductName, MRP, Product_Discount, selling_Price, Comment FROM Vendor_Product_Master " +
                 "WHERE VendorId = @VendorId ORDER BY ProductName", "@VendorId", vendorId);
-            ps.status = 1;
             return ps;
         }
 
@@ -127,14 +126,13 @@ namespace GroceryStorebll
             return ps;
         }
 
-        /// <summary>Tables[0] the vendor's products in a category (for basket offers), with the master's image.</summary>
+        /// <summary>Tables[0] the vendor's products in a category (for basket offers).</summary>
         public static ProcStatus RetrieveAllVendorProductBal(int vendorId, int catId, int subCatId, int childCatId, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
-            ps.dsReturnEntity = Fill(conn, "SELECT v.ProductId, v.ProductName, v.MRP, v.Product_Discount, v.selling_Price, v.Manufacturer, v.txtVariant_Name, v.txtVariant_Value, v.txtVariant_Unit, p.txtImage1_Url " +
+            ps.dsReturnEntity = Fill(conn, "SELECT v.ProductId, v.ProductName, v.MRP, v.Product_Discount, v.selling_Price " +
                 "FROM Vendor_Product_Master v INNER JOIN tbl_ProductDetail_Master_Test p ON p.ProductId = v.ProductId WHERE v.VendorId = @VendorId " + InCategory(catId, subCatId, childCatId) + "ORDER BY v.ProductName",
                 "@VendorId", vendorId, "@CatId", catId, "@SubCatId", subCatId, "@ChildCatId", childCatId);
-            ps.status = 1;
             return ps;
         }
 
@@ -142,7 +140,7 @@ namespace GroceryStorebll
         public static ProcStatus showordertoCustomerbal(int custId, SqlConnection conn)
         {
             ProcStatus ps = new ProcStatus();
-            ps.dsReturnEntity = Fill(conn, "SELECT OrderId, Order_Date, Basket_Product, VendorId, Order_Total, Order_Status FROM tbl_Order_Master WHERE Cust_ID = @CustId ORDER BY OrderId DESC", "@CustId", custId);
+            ps.dsReturnEntity = Fill(conn, "SELECT OrderId, Order_Date, Basket_Product, Order_Total, Order_Status FROM tbl_Order_Master WHERE Cust_ID = @CustId ORDER BY OrderId DESC", "@CustId", custId);
             ps.status = ps.dsReturnEntity.Tables[0].Rows.Count > 0 ? 1 : 2;
             return ps;
         }
@@ -154,7 +152,7 @@ namespace GroceryStorebll
         {
             ProcStatus ps = new ProcStatus();
             ps.dsReturnEntity = Fill(conn, "SELECT OrderId, Order_Date, Cust_ID, Basket_Product, Order_Total, Order_Status FROM tbl_Order_Master " +
-                "WHERE VendorId = @VendorId OR OrderId IN (SELECT OrderId FROM tbl_BasketOrderProduct_Details WHERE VendorId = @VendorId) ORDER BY OrderId DESC; " +
+                "WHERE VendorId = @VendorId ORDER BY OrderId DESC; " +
                 "SELECT m.OrderId AS OrderId, m.Order_Date, m.Basket_Product, d.ProductId AS ItemId, d.ProductName AS ItemName, d.Quantity, d.Selling_Price, m.Order_Status " +
                 "FROM tbl_OrderProduct_Details d INNER JOIN tbl_Order_Master m ON m.OrderId = d.OrderId WHERE m.VendorId = @VendorId " +
                 "UNION ALL SELECT m.OrderId, m.Order_Date, m.Basket_Product, b.BasketId, b.BasketName, b.Quantity, b.Selling_Price, m.Order_Status " +

@@ -20,7 +20,6 @@ namespace GroceryStorebll
             if (ps.dsReturnEntity.Tables[0].Rows.Count > 0)
             {
                 ps.status = 2;
-                ps.statusmsg = "Email already registered";
                 return ps;
             }
             object id = Scalar(conn, "INSERT INTO tbl_Customer_Profile (Cust_UserId, Cust_First_Name, Cust_Last_Name, Cust_Email, Cust_Password, Cust_Phone_Number, Cust_City, Cust_Pincode, Cust_Token) " +
@@ -113,7 +112,6 @@ namespace GroceryStorebll
             ProcStatus ps = new ProcStatus();
             ps.status = Execute(conn, "UPDATE tbl_Customer_Profile SET Cust_Password = @NewPassword WHERE Cust_Id = @CustId AND Cust_Password = @OldPassword",
                 "@NewPassword", newPassword, "@CustId", custid, "@OldPassword", oldPassword);
-            ps.statusmsg = ps.status == 1 ? "" : "Old password does not match";
             return ps;
         }
     }

@@ -14,10 +14,7 @@ namespace GroceryStorebll
         {
             ProcStatus ps = new ProcStatus();
             if (verifyVendorEmailIdbll(email, conn).status != 0)
-            {
-                ps.statusmsg = "Email already registered";
                 return ps;
-            }
             ps.status = Convert.ToInt32(Scalar(conn,
                 "INSERT INTO tbl_Vendor_Profile (Ven_Email, Ven_Password, Ven_First_Name, Ven_Last_Name, Ven_Mobile_1, Ven_City, Ven_State, Ven_Business_Type, Ven_Activation_Code, Ven_Active) " +
                 "VALUES (@Email, @Password, @FirstName, @LastName, @Mobile, @City, @State, @BusType, @Code, 0); SELECT SCOPE_IDENTITY()",

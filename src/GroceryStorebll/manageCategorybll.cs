@@ -83,7 +83,6 @@ namespace GroceryStorebll
             if (Convert.ToInt32(Scalar(conn, "SELECT COUNT(*) FROM Sub_Product_Category WHERE Pro_CatId = @CatId AND LOWER(Sub_Pro_CategorytName) = LOWER(@Name)", "@CatId", catId, "@Name", name)) > 0)
             {
                 ps.status = 2;
-                ps.statusmsg = "Category already exists";
                 return ps;
             }
             ps.status = Execute(conn, "INSERT INTO Sub_Product_Category (Pro_CatId, Sub_Pro_CategorytName, Sub_Pro_Status) VALUES (@CatId, @Name, @Status)", "@CatId", catId, "@Name", name, "@Status", status);
@@ -98,7 +97,6 @@ namespace GroceryStorebll
                 "@CatId", catId, "@SubCatId", subCatId, "@Name", name)) > 0)
             {
                 ps.status = 2;
-                ps.statusmsg = "Category already exists";
                 return ps;
             }
             ps.status = Execute(conn, "INSERT INTO SubSub_Product_Category (Pro_CatId, Sub_Pro_CatId, SubSub_Pro_CategorytName, SubSub_Pro_Status) VALUES (@CatId, @SubCatId, @Name, @Status)",
@@ -139,7 +137,6 @@ namespace GroceryStorebll
         {
             ProcStatus ps = new ProcStatus();
             ps.status = Execute(conn, "DELETE FROM Product_Category WHERE Pro_CatId = @CatId AND NOT EXISTS (SELECT 1 FROM Sub_Product_Category WHERE Pro_CatId = @CatId)", "@CatId", catId);
-            ps.statusmsg = ps.status == 0 ? "Category has sub-categories" : "";
             return ps;
         }
 
@@ -149,7 +146,6 @@ namespace GroceryStorebll
             ProcStatus ps = new ProcStatus();
             ps.status = Execute(conn, "DELETE FROM Sub_Product_Category WHERE Pro_CatId = @CatId AND Sub_Pro_CatId = @SubCatId " +
                 "AND NOT EXISTS (SELECT 1 FROM SubSub_Product_Category WHERE Sub_Pro_CatId = @SubCatId)", "@CatId", catId, "@SubCatId", subCatId);
-            ps.statusmsg = ps.status == 0 ? "Sub-category has child categories" : "";
             return ps;
         }
 
@@ -159,7 +155,6 @@ namespace GroceryStorebll
             ProcStatus ps = new ProcStatus();
             ps.status = Execute(conn, "DELETE FROM SubSub_Product_Category WHERE Pro_CatId = @CatId AND Sub_Pro_CatId = @SubCatId AND SubSub_Pro_CatId = @ChildCatId " +
                 "AND NOT EXISTS (SELECT 1 FROM tbl_ProductDetail_Master_Test WHERE SubSub_Pro_CatId = @ChildCatId)", "@CatId", catId, "@SubCatId", subCatId, "@ChildCatId", childCatId);
-            ps.statusmsg = ps.status == 0 ? "Child category has products" : "";
             return ps;
         }
     }

@@ -6,8 +6,8 @@
     <a id="A1" runat="server" href="~/">Home</a>
     <h2>Seller sign-in</h2>
     <form id="loginVenForm" runat="server">
-        <p>E-mail: <input name="email" type="text" required="required" /></p>
-        <p>Password: <input name="password" type="password" required="required" /></p>
+        <p>E-mail: <input name="email" type="text" /></p>
+        <p>Password: <input name="password" type="password" /></p>
         <asp:Button ID="btnlogin" runat="server" Text="Sign in" OnClick="btnlogin_Click" />
         <p><asp:HyperLink ID="HyperLink1" runat="server" NavigateUrl="VendorRegistration.aspx">Register as a seller</asp:HyperLink></p>
     </form>

@@ -27,11 +27,11 @@
     <h2>Seller registration</h2>
     <form id="VForm" runat="server">
         <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
-        <p>E-mail: <input id="txtVEmail" runat="server" type="text" onblur="verifyEmail()" required="required" /> <span id="emailmsg"></span></p>
-        <p>Password: <input name="password" type="password" required="required" /></p>
-        <p>First name: <input name="Firstname" type="text" required="required" /></p>
-        <p>Last name: <input name="Lastname" type="text" required="required" /></p>
-        <p>Mobile: <input name="Mobile" type="text" required="required" /></p>
+        <p>E-mail: <input id="txtVEmail" runat="server" type="text" onblur="verifyEmail()" /> <span id="emailmsg"></span></p>
+        <p>Password: <input name="password" type="password" /></p>
+        <p>First name: <input name="Firstname" type="text" /></p>
+        <p>Last name: <input name="Lastname" type="text" /></p>
+        <p>Mobile: <input name="Mobile" type="text" /></p>
         <p>City: <input name="city" type="text" /></p>
         <p>State: <input name="State" type="text" /></p>
         <p>Business type: <input name="BusType" type="text" /></p>

@@ -16,8 +16,6 @@ namespace AjaxControlToolkit
         public string TargetControlID { get; set; }
         public string PopupControlID { get; set; }
         public string CancelControlID { get; set; }
-        public string OkControlID { get; set; }
-        public string BackgroundCssClass { get; set; }
 
         bool Shown
         {
@@ -26,8 +24,6 @@ namespace AjaxControlToolkit
         }
 
         public void Show() { Shown = true; }
-
-        public void Hide() { Shown = false; }
 
         protected override void OnPreRender(System.EventArgs e)
         {

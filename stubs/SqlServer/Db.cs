@@ -31,12 +31,9 @@ static class Db
             var batches = Regex.Split(File.ReadAllText(schemaFile), @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | I);
             foreach (var batch in batches)
             {
-                var proc = Regex.Match(batch, @"^(?:\s|--[^\n]*|/\*.*?\*/)*CREATE\s+(?:OR\s+ALTER\s+)?PROC(?:EDURE)?\s+([\w\.\[\]]+)(.*?)\bAS\b(.*)$", IS);
+                var proc = Regex.Match(batch, @"^(?:\s|--[^\n]*)*CREATE\s+PROCEDURE\s+(\w+)(.*?)\bAS\b(.*)$", IS);
                 if (!proc.Success) { Check(Run(batch, null), batch); continue; }
-                string body = proc.Groups[3].Value.Trim();
-                var block = Regex.Match(body, @"^BEGIN\b(.*)\bEND\s*;?$", IS);
-                if (block.Success) body = block.Groups[1].Value;
-                var args = new Dictionary<string, object> { ["n"] = ProcName(proc.Groups[1].Value), ["p"] = proc.Groups[2].Value.Trim(), ["b"] = body };
+                var args = new Dictionary<string, object> { ["n"] = proc.Groups[1].Value, ["p"] = proc.Groups[2].Value.Trim(), ["b"] = proc.Groups[3].Value.Trim() };
                 Check(Run("INSERT OR REPLACE INTO __procs(name, params, body) VALUES(@n, @p, @b)", args));
             }
             Check(Run("COMMIT", null));
@@ -58,12 +55,10 @@ static class Db
     // Marks the end of a batch that failed; Run stops at the first failing statement.
     public class ErrorResult : Result { public string Message; }
 
-    public static string ProcName(string name) => Regex.Replace(name.Replace("[", "").Replace("]", ""), @"^dbo\.", "", I);
-
     // The body of a stored procedure kept in __procs, or null.
     public static string ProcBody(string name)
     {
-        var r = Run("SELECT body FROM __procs WHERE name = @n", new Dictionary<string, object> { ["n"] = ProcName(name) });
+        var r = Run("SELECT body FROM __procs WHERE name = @n", new Dictionary<string, object> { ["n"] = name });
         return r.Count == 1 && r[0].Rows != null && r[0].Rows.Count == 1 ? r[0].Rows[0][0] as string : null;
     }
 
@@ -133,9 +128,7 @@ static class Db
         {
             case null: raw.sqlite3_bind_null(st, i); break;
             case long l: raw.sqlite3_bind_int64(st, i, l); break;
-            case double d: raw.sqlite3_bind_double(st, i, d); break;
             case decimal m: raw.sqlite3_bind_double(st, i, (double)m); break;
-            case byte[] bytes: raw.sqlite3_bind_blob(st, i, bytes); break;
             case DateTime t: raw.sqlite3_bind_text(st, i, t.ToString(t.Millisecond == 0 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture)); break;
             default: raw.sqlite3_bind_text(st, i, Convert.ToString(v, CultureInfo.InvariantCulture)); break;
         }
@@ -148,7 +141,6 @@ static class Db
             case raw.SQLITE_INTEGER: return raw.sqlite3_column_int64(st, i);
             case raw.SQLITE_FLOAT: return raw.sqlite3_column_double(st, i);
             case raw.SQLITE_TEXT: return raw.sqlite3_column_text(st, i).utf8_to_string();
-            case raw.SQLITE_BLOB: return raw.sqlite3_column_blob(st, i).ToArray();
             default: return null;
         }
     }
@@ -180,10 +172,8 @@ static class Db
             else { code.Append(c); i++; }
         }
         string s = code.ToString();
-        s = Regex.Replace(s, @"\bSET\s+NOCOUNT\s+(ON|OFF)\b\s*;?", " ", I);
         s = Regex.Replace(s, @"(?<![\w\]])\[?dbo\]?\.", "", I);
-        s = Regex.Replace(s, @"\bINT(EGER)?\s+(NOT\s+NULL\s+)?(IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)\s*(NOT\s+NULL\s+)?PRIMARY\s+KEY|PRIMARY\s+KEY\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\))", "INTEGER PRIMARY KEY AUTOINCREMENT", I);
-        s = Regex.Replace(s, @"\(\s*MAX\s*\)", " MAX", I); // NVARCHAR(MAX) -> NVARCHAR MAX (SQLite takes only numbers there)
+        s = Regex.Replace(s, @"\bINT\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)\s*PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", I);
         s = Regex.Replace(s, @"\bGETDATE\s*\(\s*\)", "(datetime('now','localtime'))", I);
         s = Regex.Replace(s, @"\bISNULL\s*\(", "IFNULL(", I);
         s = Regex.Replace(s, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", I);

@@ -197,7 +197,8 @@ class Session
         return Results(Db.Run(sql, args), true);
     }
 
-    // Parameter value: TYPE_INFO then the value, as a .NET value for SQLite (long, double, decimal, string, byte[], DateTime or null).
+    // Parameter value: TYPE_INFO then the value, as a .NET value for SQLite (long, decimal, string, DateTime or null).
+    // Only the types Mono's SqlClient sends for the program's parameters: INTN, BITN, DATETIMEN, DECIMALN/NUMERICN, (N)VARCHAR.
     static object ReadValue(byte[] d, ref int p)
     {
         byte type = d[p++];
@@ -205,11 +206,7 @@ class Session
         switch (type)
         {
             case 0x1F: return null; // NULLTYPE
-            case 0x30: case 0x32: len = 1; break; // INT1, BIT
-            case 0x34: len = 2; break; // INT2
-            case 0x38: case 0x3B: case 0x3A: case 0x7A: len = 4; break; // INT4, REAL, SMALLDATETIME, SMALLMONEY
-            case 0x7F: case 0x3E: case 0x3D: case 0x3C: len = 8; break; // INT8, FLT8, DATETIME, MONEY
-            case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24: // INTN, BITN, FLTN, MONEYN, DATETIMEN, GUID
+            case 0x26: case 0x68: case 0x6F: // INTN, BITN, DATETIMEN
                 p++; // max length
                 if ((len = d[p++]) == 0) return null;
                 break;
@@ -225,25 +222,10 @@ class Session
                 p += len;
                 return value;
             }
-            case 0x28: case 0x29: case 0x2A: case 0x2B: // DATEN, TIMEN, DATETIME2N, DATETIMEOFFSETN
-            {
-                int scale = type == 0x28 ? 0 : d[p++];
-                if ((len = d[p++]) == 0) return null;
-                int timeLength = type == 0x28 ? 0 : scale <= 2 ? 3 : scale <= 4 ? 4 : 5;
-                long time = 0, days = 0;
-                for (int i = timeLength - 1; i >= 0; i--) time = time * 256 + d[p + i];
-                for (int i = 2; i >= 0; i--) days = days * 256 + d[p + timeLength + i];
-                var t = new DateTime(time * (long)Math.Pow(10, 7 - scale));
-                if (type != 0x29) t = new DateTime(1, 1, 1).AddDays(days).Add(t.TimeOfDay);
-                if (type == 0x2B) t = t.AddMinutes(BitConverter.ToInt16(d, p + timeLength + 3));
-                p += len;
-                return type == 0x29 ? t.ToString("HH:mm:ss.fffffff", CultureInfo.InvariantCulture) : t;
-            }
-            case 0xA7: case 0xAF: case 0xE7: case 0xEF: case 0xA5: case 0xAD: // (N)VARCHAR, (N)CHAR, VARBINARY, BINARY
+            case 0xA7: case 0xE7: // VARCHAR, NVARCHAR
             {
                 int max = BitConverter.ToUInt16(d, p); p += 2;
-                bool text = type != 0xA5 && type != 0xAD;
-                if (text) p += 5; // collation
+                p += 5; // collation
                 byte[] bytes;
                 if (max == 0xFFFF) // PLP
                 {
@@ -261,26 +243,14 @@ class Session
                     bytes = new byte[n];
                     Buffer.BlockCopy(d, p, bytes, 0, n); p += n;
                 }
-                if (!text) return bytes;
-                return (type == 0xE7 || type == 0xEF ? Encoding.Unicode : Encoding.GetEncoding(1252)).GetString(bytes);
+                return (type == 0xE7 ? Encoding.Unicode : Encoding.GetEncoding(1252)).GetString(bytes);
             }
             default: throw new NotSupportedException("unsupported parameter type 0x" + type.ToString("X2"));
         }
-        object v = Fixed(type, d, p, len);
+        object v = type == 0x6F ? Epoch1900.AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0))
+            : len == 1 ? (long)d[p] : len == 4 ? (long)BitConverter.ToInt32(d, p) : BitConverter.ToInt64(d, p);
         p += len;
         return v;
-    }
-
-    static object Fixed(byte type, byte[] d, int p, int len)
-    {
-        if (type == 0x24) return new Guid(new ReadOnlySpan<byte>(d, p, 16)).ToString();
-        if (type == 0x3B || type == 0x3E || type == 0x6D) return len == 4 ? (double)BitConverter.ToSingle(d, p) : BitConverter.ToDouble(d, p);
-        if (type == 0x3A || type == 0x3D || type == 0x6F)
-            return len == 4 ? Epoch1900.AddDays(BitConverter.ToUInt16(d, p)).AddMinutes(BitConverter.ToUInt16(d, p + 2))
-                            : Epoch1900.AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0));
-        if (type == 0x3C || type == 0x7A || type == 0x6E)
-            return (len == 4 ? BitConverter.ToInt32(d, p) : ((long)BitConverter.ToInt32(d, p) << 32) | BitConverter.ToUInt32(d, p + 4)) / 10000m;
-        return len == 1 ? (long)d[p] : len == 2 ? (long)BitConverter.ToInt16(d, p) : len == 4 ? (long)BitConverter.ToInt32(d, p) : BitConverter.ToInt64(d, p);
     }
 
     // ---- responses ----
@@ -360,8 +330,7 @@ class Session
                     case 'd': w.Write((byte)0x6A); w.Write((byte)c.Size); w.Write(c.Prec); w.Write(c.Scale); break;
                     case 'f': w.Write((byte)0x6D); w.Write((byte)8); break;
                     case 't': w.Write((byte)0x6F); w.Write((byte)8); break;
-                    case 's': w.Write((byte)0xE7); w.Write((ushort)(c.Plp ? 0xFFFF : 8000)); w.Write(Collation); break;
-                    default: w.Write((byte)0xA5); w.Write((ushort)(c.Plp ? 0xFFFF : 8000)); break;
+                    default: w.Write((byte)0xE7); w.Write((ushort)(c.Plp ? 0xFFFF : 8000)); w.Write(Collation); break;
                 }
                 BVarChar(w, c.Name.Length > 128 ? c.Name.Substring(0, 128) : c.Name);
             }
@@ -383,41 +352,31 @@ class Session
         switch (type)
         {
             case "INT": case "INTEGER": c.Kind = 'i'; c.Size = 4; break;
-            case "BIGINT": c.Kind = 'i'; c.Size = 8; break;
-            case "SMALLINT": c.Kind = 'i'; c.Size = 2; break;
-            case "TINYINT": c.Kind = 'i'; c.Size = 1; break;
             case "BIT": c.Kind = 'b'; break;
-            case "DECIMAL": case "NUMERIC": case "MONEY": case "SMALLMONEY":
+            case "DECIMAL":
                 c.Kind = 'd';
                 var ps = Regex.Match(d, @"\(\s*(\d+)\s*(?:,\s*(\d+)\s*)?\)");
                 if (ps.Success) { c.Prec = byte.Parse(ps.Groups[1].Value); c.Scale = ps.Groups[2].Success ? byte.Parse(ps.Groups[2].Value) : (byte)0; }
                 break;
-            case "FLOAT": case "REAL": case "DOUBLE": c.Kind = 'f'; break;
-            case "DATETIME": case "DATE": case "DATETIME2": case "SMALLDATETIME": c.Kind = 't'; break;
+            case "DATETIME": c.Kind = 't'; break;
             default:
-                if (type.Contains("CHAR") || type.EndsWith("TEXT")) c.Kind = 's';
-                else if (type.Contains("BINARY") || type == "IMAGE" || type == "BLOB") c.Kind = 'x';
-                else if (values.Any(v => v is string)) c.Kind = 's';
-                else if (values.Any(v => v is byte[])) c.Kind = 'x';
+                if (type.Contains("CHAR") || values.Any(v => v is string)) c.Kind = 's';
                 else if (values.Any(v => v is double)) c.Kind = 'f';
                 else if (values.Count > 0) { c.Kind = 'i'; c.Size = values.All(v => (long)v >= int.MinValue && (long)v <= int.MaxValue) ? 4 : 8; }
                 else c.Kind = 's';
                 break;
         }
         if (c.Kind == 'd') c.Size = c.Prec <= 9 ? 5 : c.Prec <= 19 ? 9 : c.Prec <= 28 ? 13 : 17;
-        if (c.Kind == 's') c.Plp = d.Contains("MAX") || type.EndsWith("TEXT") || values.Any(v => v is string s && s.Length > 4000);
-        if (c.Kind == 'x') c.Plp = d.Contains("MAX") || type == "IMAGE" || type == "BLOB" || values.Any(v => v is byte[] b && b.Length > 8000);
+        if (c.Kind == 's') c.Plp = values.Any(v => v is string s && s.Length > 4000);
         return c;
     }
 
     static void WriteValue(BinaryWriter w, Col c, object v)
     {
         var inv = CultureInfo.InvariantCulture;
-        if (c.Kind == 's' || c.Kind == 'x')
+        if (c.Kind == 's')
         {
-            byte[] data = v == null ? null
-                : c.Kind == 'x' ? v as byte[] ?? Encoding.UTF8.GetBytes(Convert.ToString(v, inv))
-                : Encoding.Unicode.GetBytes(v is byte[] b ? Encoding.UTF8.GetString(b) : v is double f ? f.ToString("R", inv) : Convert.ToString(v, inv));
+            byte[] data = v == null ? null : Encoding.Unicode.GetBytes(v is double f ? f.ToString("R", inv) : Convert.ToString(v, inv));
             if (!c.Plp) { w.Write((ushort)(data == null ? 0xFFFF : data.Length)); if (data != null) w.Write(data); }
             else if (data == null) w.Write(ulong.MaxValue);
             else
@@ -434,8 +393,7 @@ class Session
             case 'i':
                 long l = v is long x ? x : v is double dbl ? (long)dbl : (long)decimal.Parse((string)v, NumberStyles.Float, inv);
                 w.Write((byte)c.Size);
-                if (c.Size == 1) w.Write(checked((byte)l)); else if (c.Size == 2) w.Write(checked((short)l));
-                else if (c.Size == 4) w.Write(checked((int)l)); else w.Write(l);
+                if (c.Size == 4) w.Write(checked((int)l)); else w.Write(l);
                 break;
             case 'b':
                 bool bit = v is long n ? n != 0 : v is double g ? g != 0
