@@ -89,7 +89,7 @@ namespace GroceryStore
 
             model._BasketOrderItem = basketOrder;
             model.AllTotal = basketOrder.Sum(p => p.NetPrice);
-            model.AllTotalWithVat = basketOrder.Sum(p => p.NetPrice) + basketOrder.Sum(p => p.NetPrice);
+            model.AllTotalWithVat = basketOrder.Sum(p => p.NetPrice);
             HttpContext.Current.Session["BasketOrderCart"] = model;
             return model;
         }

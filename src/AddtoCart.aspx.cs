@@ -62,7 +62,7 @@ namespace GroceryStore
             itemList.Remove(item);
             order._shoppingCartItem = itemList;
             order.AllTotal = itemList.Sum(p => p.TotalPrice);
-            order.AllTotalWithVat = itemList.Sum(p => p.TotalPrice) + itemList.Sum(p => p.TotalPrice);
+            order.AllTotalWithVat = itemList.Sum(p => p.TotalPrice);
             System.Web.HttpContext.Current.Session["ShoppingCart"] = order;
             return order;
         }

@@ -19,7 +19,7 @@ namespace GroceryStore
             {
                 if (Request.Cookies["Pincodecookie"] != null && Request.Cookies["Pincodecookie"]["Pincode"] != null)
                 {
-                    lblPinOffer.InnerHtml = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
+                    lblPinOffer.InnerText = Request.Cookies["Pincodecookie"]["Pincode"].ToString();
                 }
                 else
                 {
@@ -32,7 +32,7 @@ namespace GroceryStore
                     UserProfile ssUser = (UserProfile)Session["user"];
 
                     loginDropDown.Visible = true;
-                    lblUserName.InnerHtml = ssUser.firstName;
+                    lblUserName.InnerText = ssUser.firstName;
                     loginSignup.Visible = false;
                 }
                 else
@@ -48,7 +48,7 @@ namespace GroceryStore
             myCookie["Pincode"] = txtPin1.Text;
             myCookie.Expires = DateTime.Now.AddDays(1);
             Response.Cookies.Add(myCookie);
-            lblPinOffer.InnerHtml = myCookie["Pincode"];
+            lblPinOffer.InnerText = myCookie["Pincode"];
         }
         protected void btncheckout_Click(object sender, EventArgs e)
         {

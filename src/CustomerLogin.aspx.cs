@@ -67,7 +67,7 @@ namespace GroceryStore
 
                      string pass = (Guid.NewGuid().ToString());
                      
-                     status = GroceryStorebll.UserProfilebll.InsertProfile(email, email, fname, lname, "", "", "", pass, conn);
+                     status = GroceryStorebll.UserProfilebll.InsertProfile(email, pass, fname, lname, "", "", "", "", conn);
 
                      if (status.status != 0 && status.status!=2)
                      {

@@ -17,7 +17,7 @@ namespace GroceryStore
                 signup.Visible = false;
                 logonHeader.Visible = true;
                 Common.UserProfile objUP = (Common.UserProfile)Session["user"];
-                lblUserName.InnerHtml = objUP.firstName;
+                lblUserName.InnerText = objUP.firstName;
             }
         }
         protected void btnContinue_Click(object sender, EventArgs e)
@@ -53,9 +53,9 @@ namespace GroceryStore
         }
         public void sendmail(string fullname, string emailid, string friendname, string friendemail,string personalMessage)
         {
-            string Emailcontent = personalMessage;
-            Emailcontent = Emailcontent + "<br><b>Hello</b> " + friendname;
-            Emailcontent = Emailcontent + "<br><b>Mr.</b>" + fullname;
+            string Emailcontent = HttpUtility.HtmlEncode(personalMessage);
+            Emailcontent = Emailcontent + "<br><b>Hello</b> " + HttpUtility.HtmlEncode(friendname);
+            Emailcontent = Emailcontent + "<br><b>Mr.</b>" + HttpUtility.HtmlEncode(fullname);
 
             Emailcontent += "<br><br><b>Invite you to check branded product at cheap prize</b>";
             Emailcontent += "<br><b>Regards</b>";
@@ -66,7 +66,8 @@ namespace GroceryStore
             try
             {
                 mailMessage.To.Add(new MailAddress(friendemail));
-                mailMessage.From = new MailAddress(emailid);
+                mailMessage.From = new MailAddress("mailer@mail.example");
+                mailMessage.ReplyToList.Add(new MailAddress(emailid));
                 mailMessage.Subject = "Solrelix Invitation";
                 mailMessage.Body = Emailcontent;
                 mailMessage.IsBodyHtml = true;

@@ -101,7 +101,7 @@ namespace GroceryStore
                         SqlConnection conn = Connection.dbconnection();
                         Utility.ProcStatus procstat = new Utility.ProcStatus();
                         string pwd = Guid.NewGuid().ToString();
-                        procstat = GroceryStorebll.UserProfilebll.InsertProfile(email, email, fname, lname, "", "", "", pwd, conn);
+                        procstat = GroceryStorebll.UserProfilebll.InsertProfile(email, pwd, fname, lname, "", "", "", "", conn);
                         if (procstat.status != 0 && procstat.status != 2)
                         {
                             GroceryStore.Common.UserProfile NewUserProfile = new GroceryStore.Common.UserProfile();

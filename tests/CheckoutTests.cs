@@ -175,7 +175,7 @@ public class CheckoutTests
     {
         browser.Html = "";
         browser.Url = Browser.Base + page;
-        return browser.Post(new() { ["f_code"] = code, ["mmp_txn"] = "9" + txn, ["mer_txn"] = txn, ["amt"] = "160.00", ["date"] = "Thu Jan 01 2026", ["bank_name"] = "Stand-in Bank",
+        return browser.Post(new() { ["f_code"] = code, ["mmp_txn"] = "9" + txn, ["mer_txn"] = txn, ["amt"] = "160.00", ["date"] = "Thu Jan 01 2026", ["bank_name"] = "Stand-in <Bank>",
             ["bank_txn"] = "NA", ["CardNumber"] = "NA", ["udf1"] = cust, ["udf2"] = "Ann", ["udf3"] = "9812345678", ["udf4"] = address });
     }
 
@@ -187,7 +187,10 @@ public class CheckoutTests
         string html = await Gateway(browser, "Cart/ConfirmOrder.aspx", "Ok", "ok" + s.U, cust, address);
         Assert.Contains("Success", html);
         Assert.Contains("Congratulations !!!", html);
-        Assert.Equal($"Successfull|160|{cust}|{address}", SiteFixture.Sql($"SELECT Txn_Status || '|' || Amount || '|' || Payer_Id || '|' || Ref_Id FROM tbl_Payment_Transaction WHERE Mer_Txn = 'ok{s.U}'"));
+        Assert.Contains("Stand-in &lt;Bank&gt;", html);
+        Assert.Equal($"Successfull|160|{cust}|{address}|Stand-in <Bank>", SiteFixture.Sql($"SELECT Txn_Status || '|' || Amount || '|' || Payer_Id || '|' || Ref_Id || '|' || Bank_Name FROM tbl_Payment_Transaction WHERE Mer_Txn = 'ok{s.U}'"));
+        Assert.Contains("Congratulations !!!", await Gateway(new Browser(), "Cart/ConfirmOrder.aspx", "Ok", "x" + s.U, cust, address));
+        Assert.Equal("Successfull", SiteFixture.Sql($"SELECT Txn_Status FROM tbl_Payment_Transaction WHERE Mer_Txn = 'x{s.U}'"));
         html = await Gateway(browser, "Cart/ConfirmOrder.aspx", "F", "f" + s.U, cust, address);
         Assert.Contains("failed", html);
         Assert.Contains("Transaction Failed", html);

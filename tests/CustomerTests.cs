@@ -78,12 +78,17 @@ public class CustomerTests
         var browser = new Browser();
         await browser.Get("Customer/UserRegister.aspx");
         Assert.Equal("0", await D(browser.Call("Customer/UserRegister.aspx/VerifyUserEmailID", $"{{\"emailid\":\"{email}\"}}")));
-        await browser.Post(new() { ["txtemail"] = email, ["password"] = "pw" + u, ["firstname"] = "Bea" + u, ["lastname"] = "Roe", ["Mobile"] = "9876543210", ["city"] = "Town", ["pincode"] = "560001" }, button: "btnSubmit");
+        await browser.Post(new() { ["txtemail"] = email, ["password"] = "pw" + u, ["firstname"] = $"Bea<{u}>", ["lastname"] = "Roe", ["Mobile"] = "9876543210", ["city"] = "Town", ["pincode"] = "560001" }, button: "btnSubmit");
         Assert.EndsWith("/Default.aspx", browser.Url);
-        Assert.Contains("Bea" + u, browser.Html);
+        Assert.Contains($"Bea&lt;{u}&gt;", browser.Html);
+        Assert.DoesNotContain($"<{u}>", await browser.Get("Invite.aspx"));
         Assert.Equal("1", await D(browser.Call("Customer/UserRegister.aspx/VerifyUserEmailID", $"{{\"emailid\":\"{email}\"}}")));
         Assert.Equal($"pw{u}|Roe|560001", SiteFixture.Sql($"SELECT Cust_Password || '|' || Cust_Last_Name || '|' || Cust_Pincode FROM tbl_Customer_Profile WHERE Cust_Email = '{email}'"));
         Assert.Equal("1", await CheckUser(new Browser(), email, "pw" + u));
+        var again = new Browser();
+        await again.Get("Customer/UserRegister.aspx");
+        await again.Post(new() { ["txtemail"] = email, ["password"] = "x", ["firstname"] = "Cy" + u, ["lastname"] = "Roe", ["Mobile"] = "1", ["city"] = "T", ["pincode"] = "1" }, button: "btnSubmit");
+        Assert.DoesNotContain("Cy" + u, await again.Get("Default.aspx"));
     }
 
     [Fact]
@@ -111,6 +116,7 @@ public class CustomerTests
         Assert.EndsWith("/Default.aspx", browser.Url);
         Assert.Contains("Fay" + u, browser.Html);
         Assert.Equal($"Fay{u}|Moe", SiteFixture.Sql($"SELECT Cust_First_Name || '|' || Cust_Last_Name FROM tbl_Customer_Profile WHERE Cust_Email = 'fb{u}@x.local'"));
+        Assert.Equal("0", await CheckUser(new Browser(), $"fb{u}@x.local", $"fb{u}@x.local"));
 
         Customer(u);
         browser = await Facebook("Invite.aspx", "LinkButton1", $"Other{u} Name", $"c{u}@x.local");
@@ -229,10 +235,11 @@ public class CustomerTests
         await browser.Get("Invite.aspx");
         Assert.Contains("Fields can not be empty!!", await browser.Post(new() { ["txtname"] = "Ann" + u, ["txtemail"] = $"c{u}@x.local", ["txtFriendName"] = "", ["txtFriendEmail"] = $"f{u}@x.local", ["txtarea"] = "Hi" }, button: "btnContinue"));
         Assert.Equal("0", SiteFixture.Sql($"SELECT COUNT(*) FROM tbl_Invite_Friend WHERE FriendEmail = 'f{u}@x.local'"));
-        Assert.Contains("Invitation Send Successfully..", await browser.Post(new() { ["txtname"] = "Ann" + u, ["txtemail"] = $"c{u}@x.local", ["txtFriendName"] = "Bob" + u, ["txtFriendEmail"] = $"f{u}@x.local", ["txtarea"] = "Come shop " + u }, button: "btnContinue"));
-        Assert.Equal($"Ann{u}|Bob{u}|Come shop {u}", SiteFixture.Sql($"SELECT FullName || '|' || FriendName || '|' || Personal_Message FROM tbl_Invite_Friend WHERE FriendEmail = 'f{u}@x.local'"));
+        Assert.Contains("Invitation Send Successfully..", await browser.Post(new() { ["txtname"] = "Ann" + u, ["txtemail"] = $"c{u}@x.local", ["txtFriendName"] = "Bob" + u, ["txtFriendEmail"] = $"f{u}@x.local", ["txtarea"] = $"Come <shop> {u}" }, button: "btnContinue"));
+        Assert.Equal($"Ann{u}|Bob{u}|Come <shop> {u}", SiteFixture.Sql($"SELECT FullName || '|' || FriendName || '|' || Personal_Message FROM tbl_Invite_Friend WHERE FriendEmail = 'f{u}@x.local'"));
         string mail = Mail($"f{u}@x.local");
-        Assert.Contains("Come shop " + u, mail);
+        Assert.Contains($"Come &lt;shop&gt; {u}", mail);
+        Assert.DoesNotContain($"From: c{u}@x.local", mail);
         Assert.Contains("Hello</b> Bob" + u, mail);
     }
 }

@@ -177,6 +177,7 @@ public class StorefrontTests
         cart = await Cart(browser, "DelProduct", $"{{\"ProductId\":{s.Bread}}}");
         Assert.Equal(80m, cart.GetProperty("AllTotal").GetDecimal());
         Assert.Equal(1, cart.GetProperty("_shoppingCartItem").GetArrayLength());
+        Assert.Equal(80m, cart.GetProperty("AllTotalWithVat").GetDecimal());
     }
 
     [Fact]
@@ -200,11 +201,16 @@ public class StorefrontTests
         Assert.Equal(350m, order.GetProperty("AllTotal").GetDecimal());
         Assert.Equal(175m, D(await browser.Call("AddBasketOrder.aspx/UpdateProduct", $"{{\"BasketId\":{basket}}}")).GetProperty("AllTotal").GetDecimal());
         Assert.Equal(175m, D(await browser.Call("AddBasketOrder.aspx/loadProducts", "{}")).GetProperty("AllTotal").GetDecimal());
+        Assert.DoesNotContain($"<{s.U}>", await browser.Post(new() { ["txtPin1"] = $"<{s.U}>" }, button: "btnBPincode"));
         Assert.Contains(s.Pin, await browser.Post(new() { ["txtPin1"] = s.Pin }, button: "btnBPincode"));
         Assert.Equal("Pincode=" + s.Pin, browser.Cookies.GetCookies(new Uri(Browser.Base))["Pincodecookie"]?.Value);
         await browser.Post(new(), button: "btncheckout");
         Assert.EndsWith("/Cart/Checkout.aspx", browser.Url);
-        Assert.Equal(0, D(await browser.Call("AddBasketOrder.aspx/DelProduct", $"{{\"BasketId\":{basket}}}")).GetProperty("_BasketOrderItem").GetArrayLength());
+        string other = Insert($"INSERT INTO tbl_Basket_Offer (VendorId, BasketName, Basket_Total, Basket_Discount, Offer_Price) VALUES (1, 'Other{s.U}', 60, 10, 50)");
+        await browser.Call("AddBasketOrder.aspx/AddProduct", $"{{\"BasketId\":{other},\"BasketName\":\"Other{s.U}\",\"UnitPrice\":\"50.00\"}}");
+        order = D(await browser.Call("AddBasketOrder.aspx/DelProduct", $"{{\"BasketId\":{basket}}}"));
+        Assert.Equal(1, order.GetProperty("_BasketOrderItem").GetArrayLength());
+        Assert.Equal(50m, order.GetProperty("AllTotalWithVat").GetDecimal());
     }
 
     [Fact]

@@ -21,7 +21,7 @@ namespace GroceryStore.Account
             FormsAuthentication.SetAuthCookie(RegisterUser.UserName, false /* createPersistentCookie */);
 
             string continueUrl = RegisterUser.ContinueDestinationPageUrl;
-            if (String.IsNullOrEmpty(continueUrl))
+            if (String.IsNullOrEmpty(continueUrl) || !Uri.IsWellFormedUriString(continueUrl, UriKind.Relative) || continueUrl.StartsWith("//") || continueUrl.StartsWith("/\\"))
             {
                 continueUrl = "~/";
             }

@@ -53,8 +53,8 @@ namespace GroceryStore.Cart
             if (Session["user"] != null)
             {
                 UserProfile useProfile = (UserProfile)Session["user"];
-                username.InnerHtml = useProfile.firstName;
-                username.InnerHtml = useProfile.lastName;
+                username.InnerText = useProfile.firstName;
+                username.InnerText += " " + useProfile.lastName;
             }
 
         }

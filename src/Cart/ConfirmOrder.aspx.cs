@@ -34,11 +34,11 @@ namespace GroceryStore.Cart
             {
                 VpaymentStatus = forminfo["f_code"].ToString();
                 string MMPTid = forminfo["mmp_txn"].ToString();
-                lblOrderDate.Text = Request.Form["date"].ToString();
-                Amount.Text = Request.Form["amt"].ToString();
+                lblOrderDate.Text = HttpUtility.HtmlEncode(Request.Form["date"].ToString());
+                Amount.Text = HttpUtility.HtmlEncode(Request.Form["amt"].ToString());
                 string MERTxNId = Request.Form["mer_txn"].ToString();
-                lblContact.Text = Request.Form["udf3"].ToString();
-                lblbank.Text = Request.Form["bank_name"].ToString();
+                lblContact.Text = HttpUtility.HtmlEncode(Request.Form["udf3"].ToString());
+                lblbank.Text = HttpUtility.HtmlEncode(Request.Form["bank_name"].ToString());
                 string BankTxnId = Request.Form["bank_txn"].ToString();
                 string CardNo = Request.Form["CardNumber"].ToString();
                 int CustId = Convert.ToInt32(Request.Form["udf1"].ToString());
@@ -54,8 +54,8 @@ namespace GroceryStore.Cart
                     try
                     {
                         ProcStatus objProc = new ProcStatus();
-                        UserProfile customer = (UserProfile)Session["user"];
-                        objProc = ManageOrderBal.SaveTransDatabal(MERTxNId, MMPTid, Amount.Text, lblbank.Text, BankTxnId, CardNo, lblOrderDate.Text, CustId, customer.firstName, CustName, MobileNo, AddId, "Successfull",conn);
+                        UserProfile customer = (UserProfile)Session["user"] ?? new UserProfile();
+                        objProc = ManageOrderBal.SaveTransDatabal(MERTxNId, MMPTid, Request.Form["amt"], Request.Form["bank_name"], BankTxnId, CardNo, Request.Form["date"], CustId, customer.firstName, CustName, MobileNo, AddId, "Successfull",conn);
                         if (objProc.status > 0)
                         {
                             
@@ -82,8 +82,8 @@ namespace GroceryStore.Cart
                     try
                     {
                         ProcStatus objProc = new ProcStatus();
-                        UserProfile customer = (UserProfile)Session["user"];
-                        objProc = ManageOrderBal.SaveTransDatabal(MERTxNId, MMPTid, Amount.Text, lblbank.Text, BankTxnId, CardNo, lblOrderDate.Text, CustId, customer.firstName, CustName, MobileNo, AddId, "failed", conn);
+                        UserProfile customer = (UserProfile)Session["user"] ?? new UserProfile();
+                        objProc = ManageOrderBal.SaveTransDatabal(MERTxNId, MMPTid, Request.Form["amt"], Request.Form["bank_name"], BankTxnId, CardNo, Request.Form["date"], CustId, customer.firstName, CustName, MobileNo, AddId, "failed", conn);
                         if (objProc.status > 0)
                         {
                             lblmsg.Text = "Transaction Failed";

@@ -78,7 +78,7 @@ namespace GroceryStore.Cart
 
                         string newPassword = Guid.NewGuid().ToString();
                         returnEntity =
-                            GroceryStorebll.UserProfilebll.InsertProfile(email, email, fname, lname, "", "", "", newPassword, sqlConn);
+                            GroceryStorebll.UserProfilebll.InsertProfile(email, newPassword, fname, lname, "", "", "", "", sqlConn);
 
                         if (returnEntity.status != 0 && returnEntity.status != 2)
                         {

@@ -27,7 +27,7 @@ namespace GroceryStore.Cart
                 {
 
                     GroceryStore.Common.UserProfile LogInUser = (GroceryStore.Common.UserProfile)Session["user"];
-                    lblUserName.InnerHtml = LogInUser.firstName;
+                    lblUserName.InnerText = LogInUser.firstName;
 
                     if (HttpContext.Current.Session["ShoppingCart"] != null)
                     {
@@ -156,6 +156,11 @@ namespace GroceryStore.Cart
                     if (procobj.status != 0)
                     {
                         ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "myfunction();", true);
+                        Session.Remove("finalOrder");
+                        Session.Remove("BasketOrderCart");
+                        Session.Remove("ShoppingCart");
+                        Session.Remove("MyAddress");
+                        Session.Remove("mob");
                     }
 
                 }
@@ -165,14 +170,6 @@ namespace GroceryStore.Cart
                 GroceryStore.Common.UserProfile LogInUser = new GroceryStore.Common.UserProfile();
                 TellavanError.SendExcepToDB(ex, "btnPlaceOrder", LogInUser.custid);
                 Response.Redirect("../Error.aspx?code=XX17");
-            }
-            finally
-            {
-                Session.Remove("finalOrder");
-                Session.Remove("BasketOrderCart");
-                Session.Remove("ShoppingCart");
-                Session.Remove("MyAddress");
-                Session.Remove("mob");
             }
         }
 

@@ -51,7 +51,8 @@ namespace GroceryStore.Controllers
             List<GroceryStore.Models.Sale> s = dc.Sales.ToList();
             int c = s.Count();
          
-            List<Item> l = (List<Item>)Session["Cart"];
+            List<Item> l = (List<Item>)Session["cart"];
+            if (l == null) return RedirectToAction("Index", "Customer");
             Models.Sale s1 = new Models.Sale();
             int u = (int)Session["user"];
             s1.Id =u;
@@ -62,6 +63,7 @@ namespace GroceryStore.Controllers
                 foreach (Item i in l)
                 {
                     Product p1 = dc.Products.First(m => m.PId == i.p.PId);
+                    if (p1.Qty < i.Qty) return RedirectToAction("Index", "Customer");
                     p1.Qty = p1.Qty - i.Qty;
                     Models.LineOfProduct p = new Models.LineOfProduct();
                     p.PId = i.p.PId;
@@ -77,7 +79,7 @@ namespace GroceryStore.Controllers
             s1.Total = total;
             dc.Sales.InsertOnSubmit(s1);
             dc.SubmitChanges();
-            List<Item> l1 = (List<Item>)Session["Cart"];
+            List<Item> l1 = (List<Item>)Session["cart"];
 
             ViewBag.Cart = l1;
             ViewBag.total = total;
@@ -127,6 +129,8 @@ namespace GroceryStore.Controllers
         public ActionResult Edit(User u)
         {
             GCStoreDataContext db = new GCStoreDataContext();
+            u.Id = (int)Session["user"];
+            u.Role = db.Users.First(m => m.Id == u.Id).Role;
             ur.EditUser(u);
             return RedirectToAction("ViewProfile", "Customer");
         }

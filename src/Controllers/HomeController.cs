@@ -68,7 +68,7 @@ namespace GroceryStore.Controllers
         }
 
 
-        public ActionResult Register(User u)
+        public ActionResult Register([Bind(Exclude = "Role")] User u)
         {
             GCStoreDataContext dc = new GCStoreDataContext();
             dc.Users.InsertOnSubmit(u);

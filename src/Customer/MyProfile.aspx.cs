@@ -69,7 +69,7 @@ namespace GroceryStore.Customer
                         }
                         else if (Sector == string.Empty || Street == string.Empty)
                         {
-                            lblAddress1.InnerText = Lane;
+                            lblAddress1.InnerText = Lane + (Sector != string.Empty ? "," + Sector : "") + (Street != string.Empty ? "," + Street : "");
                         }
                         if (p_svc.dsReturnEntity.Tables[1].Rows[0][6].ToString() != "")
                         {
@@ -104,7 +104,7 @@ namespace GroceryStore.Customer
             }
             catch (Exception ex)
             {
-                GroceryStore.Common.UserProfile user = new GroceryStore.Common.UserProfile();
+                GroceryStore.Common.UserProfile user = (GroceryStore.Common.UserProfile)Session["user"] ?? new GroceryStore.Common.UserProfile();
                 TellavanError.SendExcepToDB(ex, "fillUserInfo", user.custid, 0, 0);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
@@ -129,7 +129,7 @@ namespace GroceryStore.Customer
             }
             catch (Exception ex)
             {
-                GroceryStore.Common.UserProfile user = new GroceryStore.Common.UserProfile();
+                GroceryStore.Common.UserProfile user = (GroceryStore.Common.UserProfile)Session["user"] ?? new GroceryStore.Common.UserProfile();
                 TellavanError.SendExcepToDB(ex, "btnupdate", user.custid, 0, 0);
                 Response.Redirect("../Error.aspx?code=XX03");
             }

@@ -58,7 +58,8 @@ namespace GroceryStore.Customer
                 var pincode = Request.Form["pincode"];
 
                 Utility.ProcStatus insertProfile = new Utility.ProcStatus();
-                insertProfile = UserProfilebll.InsertProfile(txtemail.Value, password, firstname, lastname, mobile, city, pincode, encryguid, conn);
+                if (UserProfilebll.verifyUserEmailIdbll(txtemail.Value, conn).status == 0)
+                    insertProfile = UserProfilebll.InsertProfile(txtemail.Value, password, firstname, lastname, mobile, city, pincode, encryguid, conn);
                 if (insertProfile.status != 0)
                 {
                     Response.Redirect("../Default.aspx", false);
