@@ -329,4 +329,15 @@ public class VendorTests
             Assert.EndsWith("/Vendor/" + page, browser.Url);
         }
     }
+
+    [Fact]
+    public async Task BulkUploadWithoutASignedInVendorKeepsNoFile()
+    {
+        string name = $"p{U()}.xlsx";
+        var anonymous = new Browser();
+        await anonymous.Get("Vendor/VendorBulkProductUpload.aspx");
+        await anonymous.PostMultipart(new(), "btnuploadexcel", "fileupload", name, Png, "application/octet-stream");
+        Assert.EndsWith("/Vendor/VendorLogin.aspx", anonymous.Url);
+        Assert.False(File.Exists(Path.Combine(SiteFixture.Root, "src/Vendor/Uploads", name)));
+    }
 }

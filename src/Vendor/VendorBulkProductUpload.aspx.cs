@@ -35,12 +35,16 @@ namespace GroceryStore.Vendor
         protected void Upload(object sender, EventArgs e)
         {
             Common.VendorProfile obj2 = (Common.VendorProfile)Session["vendor"];
+            if (obj2 == null)
+            {
+                Response.Redirect("VendorLogin.aspx");
+            }
             string extension = Path.GetExtension(fileupload.PostedFile.FileName);
             if (extension != ".xls" && extension != ".xlsx")
             {
                 return;
             }
-            string filepath = Server.MapPath("Uploads/") + Path.GetFileName(fileupload.PostedFile.FileName);
+            string filepath = Server.MapPath("Uploads/") + obj2.Vendorid + "_" + Path.GetFileName(fileupload.PostedFile.FileName);
             fileupload.SaveAs(filepath);
             string conStr = string.Empty;
             switch (extension)
