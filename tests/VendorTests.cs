@@ -328,6 +328,9 @@ public class VendorTests
             Assert.DoesNotContain("<table", await browser.Get("Vendor/" + page));
             Assert.EndsWith("/Vendor/" + page, browser.Url);
         }
+        var anonymous = new Browser();
+        await anonymous.Get("Vendor/VendorOrderHistory.aspx");
+        Assert.EndsWith("/Vendor/VendorLogin.aspx", anonymous.Url);
     }
 
     [Fact]

@@ -18,7 +18,14 @@ namespace GroceryStore.Vendor
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            BindGrid();
+            if (Session["vendor"] != null)
+            {
+                BindGrid();
+            }
+            else
+            {
+                Response.Redirect("VendorLogin.aspx");
+            }
         }
         protected void BindGrid()
         {
