@@ -312,6 +312,8 @@ public class VendorTests
         Assert.Contains("alert('Basket Created Successfully');", await browser.Post(chosen, button: "btncreatebasket"));
         string basket = SiteFixture.Sql($"SELECT BasketId FROM tbl_Basket_Offer WHERE VendorId = {id} AND BasketName = 'Basket{u}' AND Offer_Price = 150");
         Assert.Equal($"{ids[0]}|2|90", SiteFixture.Sql($"SELECT ProductId || '|' || Quantity || '|' || CAST(Selling_Price AS INT) FROM tbl_Basket_Offer_Product WHERE BasketId = {basket}"));
+        Assert.Contains("\"_BasketItem\":[]", await browser.Call("Vendor/CreateBasket.aspx/loadProducts", "{}"));
+        Assert.Contains("\"AllTotal\":90", await (await SignIn(email)).Call("Vendor/CreateBasket.aspx/AddProduct", Add(ids[1], 1)));
 
         Assert.Contains("Manage baskets", await browser.Get("Vendor/ManageBasket.aspx"));
         Assert.EndsWith("/Vendor/ManageBasket.aspx", browser.Url);

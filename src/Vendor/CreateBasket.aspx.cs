@@ -30,7 +30,7 @@ namespace GroceryStore.Vendor
 
         public static BasketModal AddProduct(int ProductId, string ProductName, string UnitPrice, string Discount, string SellingPrice)
         {
-            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal;
+            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal ?? new BasketModal();
             List<Basket> cartBasket = HatBasket._BasketItem;
             Basket item = cartBasket.Where(p => p.ProductId == ProductId).FirstOrDefault();
             if (item != null)
@@ -63,7 +63,7 @@ namespace GroceryStore.Vendor
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static BasketModal DelProduct(int ProductId)
         {
-            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal;
+            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal ?? new BasketModal();
             List<Basket> cartBasket = HatBasket._BasketItem;
             Basket item = cartBasket.Where(p => p.ProductId == ProductId).FirstOrDefault();
             cartBasket.Remove(item);

@@ -218,6 +218,7 @@ namespace GroceryStore.Vendor
                         txtdiscout.Text = string.Empty;
                         HFTotal.Value = string.Empty;
                         HFDiscount.Value = string.Empty;
+                        Session["Basket"] = new Common.BasketModal();
                     }
                     else
                     {
