@@ -151,7 +151,7 @@ public class VendorTests
         Assert.EndsWith("/Vendor/Vendor.aspx", browser.Url);
         string saved = Assert.Single(Directory.GetFiles(Path.Combine(SiteFixture.Root, "src/Vendor/Uploads", id)));
         Assert.Equal(Png, File.ReadAllBytes(saved));
-        Assert.Equal("~/Uploads/" + id + "/" + Path.GetFileName(saved), SiteFixture.Sql($"SELECT Ven_Logo FROM tbl_Vendor_Profile WHERE VendorId = {id}"));
+        Assert.Equal("~/Vendor/Uploads/" + id + "/" + Path.GetFileName(saved), SiteFixture.Sql($"SELECT Ven_Logo FROM tbl_Vendor_Profile WHERE VendorId = {id}"));
         Assert.Equal("560002", SiteFixture.Sql($"SELECT Ven_Pincode FROM tbl_Vendor_Address WHERE VendorId = {id}"));
 
         string html = await browser.Get("Vendor/VendorProfile.aspx");

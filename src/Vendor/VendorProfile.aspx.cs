@@ -104,7 +104,7 @@ namespace GroceryStore.Vendor
                                 string imgname = AppendTimeStamp(hpf.FileName);
 
                                 hpf.SaveAs(destinationpath + "/" + imgname);
-                                img.Value += "~/Uploads/" + vendor.Vendorid + "/" + imgname;
+                                img.Value += "~/Vendor/Uploads/" + vendor.Vendorid + "/" + imgname;
                             }
                         }
                     }
