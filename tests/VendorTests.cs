@@ -85,6 +85,7 @@ public class VendorTests
         Assert.NotNull(mail);
         Assert.Contains("Subject: SolreLix Seller Account Confirmation", mail);
         Assert.Contains("Renée Shop", mail);
+        Assert.DoesNotContain("pw1", mail);
         string link = Regex.Match(mail, "href='(http://www.Solrelix.com/Vendor/Activation.aspx[^']*)'").Groups[1].Value;
         Assert.Contains("Account Activated Successfully", await new Browser(Solrelix).Get(link));
         Assert.Equal("1", SiteFixture.Sql($"SELECT Ven_Active FROM tbl_Vendor_Profile WHERE Ven_Email = '{email}'"));

@@ -88,7 +88,6 @@ namespace GroceryStore.Vendor
             string strBody = "Thanks for Registered with us , find your details below:<br>";
             strBody = strBody + "<br><b>Name: </b>" + Server.HtmlEncode(fullname);
             strBody = strBody + "<br><b>Username: </b>" + Server.HtmlEncode(username);
-            strBody = strBody + "<br><b>Password: </b>" + Server.HtmlEncode(password);
             strBody = strBody + "<br><b>Your account is not activated yet, please activate it by clicking here: </b>";
             strBody = strBody + "<br><b>Title of Post: </b><br> Please <a href='" + strActivationLink + "'>click here to activate</a>your account and enjoy our services. \nThanks!";
             strBody = strBody + "<br><b>Regard,";
