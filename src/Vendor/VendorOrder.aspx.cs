@@ -78,7 +78,7 @@ namespace GroceryStore.Vendor
                     {
                         if (value == "Products")
                         {
-                            BindGrids(gvChild, "select a.ProductId,a.Quantity,a.Selling_Price,b.Cust_Address_1,b.Cust_Address_2,b.Cust_Address_3,b.Cust_Id,b.Cust_City,b.Cust_Zip,b.Cust_State,c.Cust_Phone_Number,c.Cust_Alternate_Mobile from dbo.tbl_OrderProduct_Details a inner join dbo.tbl_Address b on a.Cust_Add_ID=b.Cust_Add_ID inner join dbo.tbl_phone c on b.Cust_Id=c.Cust_Id where  orderId = @OrderId", new SqlParameter("@OrderId", orderId));
+                            BindGrids(gvChild, "select a.ProductId,a.Quantity,a.Selling_Price,b.Cust_Address_1,b.Cust_Address_2,b.Cust_Address_3,b.Cust_Id,b.Cust_City,b.Cust_Zip,b.Cust_State,c.Cust_Phone_Number,c.Cust_Alternate_Mobile from dbo.tbl_OrderProduct_Details a inner join dbo.tbl_Address b on a.Cust_Add_ID=b.Cust_Add_ID inner join dbo.tbl_phone c on b.Cust_Id=c.Cust_Id where  orderId = @OrderId and a.VendorId = @VendorId", new SqlParameter("@OrderId", orderId), new SqlParameter("@VendorId", ((GroceryStore.Common.VendorProfile)Session["vendor"]).Vendorid));
                         }
                         else if (value == "Basket")
                         {
@@ -89,7 +89,7 @@ namespace GroceryStore.Vendor
                     }
                     else
                     {
-                        BindGrids(gvChild, "select a.ProductId,a.Quantity,a.Selling_Price,b.Cust_Address_1,b.Cust_Address_2,b.Cust_Address_3,b.Cust_Id,b.Cust_City,b.Cust_Zip,b.Cust_State,c.Cust_Phone_Number,c.Cust_Alternate_Mobile from dbo.tbl_OrderProduct_Details a inner join dbo.tbl_Address b on a.Cust_Add_ID=b.Cust_Add_ID inner join dbo.tbl_phone c on b.Cust_Id=c.Cust_Id where  orderId = @OrderId", new SqlParameter("@OrderId", orderId));
+                        BindGrids(gvChild, "select a.ProductId,a.Quantity,a.Selling_Price,b.Cust_Address_1,b.Cust_Address_2,b.Cust_Address_3,b.Cust_Id,b.Cust_City,b.Cust_Zip,b.Cust_State,c.Cust_Phone_Number,c.Cust_Alternate_Mobile from dbo.tbl_OrderProduct_Details a inner join dbo.tbl_Address b on a.Cust_Add_ID=b.Cust_Add_ID inner join dbo.tbl_phone c on b.Cust_Id=c.Cust_Id where  orderId = @OrderId and a.VendorId = @VendorId", new SqlParameter("@OrderId", orderId), new SqlParameter("@VendorId", ((GroceryStore.Common.VendorProfile)Session["vendor"]).Vendorid));
 
                     }
 
