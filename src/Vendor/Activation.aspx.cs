@@ -16,8 +16,8 @@ namespace GroceryStore.Vendor
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            string SellerEmail = Request.QueryString["email"].ToString();
-            string ActivCode = Request.QueryString["token"].ToString();
+            string SellerEmail = Convert.ToString(Request.QueryString["email"]);
+            string ActivCode = Convert.ToString(Request.QueryString["token"]);
 
             ActivateAccount(SellerEmail, ActivCode);
         }
