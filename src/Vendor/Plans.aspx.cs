@@ -154,7 +154,7 @@ namespace GroceryStore.Vendor
         public void callGateway()
         {
             GroceryStore.Common.VendorProfile Vuser = (GroceryStore.Common.VendorProfile)Session["vendor"];
-            string savedate = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss").Replace("-", "/");
+            string savedate = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss").Replace("-", "/");
             // Create a request using a URL that can receive a post. 
             System.Net.HttpWebRequest Call = (HttpWebRequest)WebRequest.Create("https://payment.atomtech.in/paynetz/epi/fts");
             Call.Method = "POST";
@@ -162,7 +162,7 @@ namespace GroceryStore.Vendor
             Call.UserAgent = @"Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; SV1; CK={CVxk71YSfgiE6+6P6ftT7lWzblrdvMbRqavYf/6OcMIH8wfE6iK7TNkcwFAsxeChX7qRAlQhvPWso3KI6Jthvnvls9scl+OnAEhsgv+tuvs=}; .NET CLR 1.1.4322; .NET CLR 2.0.50727)";
 
 
-            string postData = "login=<merchant-login>&pass=<merchant-password>&ttype=NBFundTransfer&prodid=COLLABORATIVE&amt=" + Plan_Amount + "&txncurr=INR&txnscamt=0&clientcode=<client-code>&txnid=" + mytransId + "&date=" + savedate + "&custacc=<account-number>&udf1=" + Vuser.Vendorid + " &udf2=" + Vuser.emailid + "&udf3=" + Mobile + "&udf4=" + planId + "&ru=http://www.Solrelix.com/Vendor/ConfirmPlan.aspx";
+            string postData = "login=<merchant-login>&pass=<merchant-password>&ttype=NBFundTransfer&prodid=COLLABORATIVE&amt=" + Plan_Amount + "&txncurr=INR&txnscamt=0&clientcode=<client-code>&txnid=" + mytransId + "&date=" + HttpUtility.UrlEncode(savedate) + "&custacc=<account-number>&udf1=" + Vuser.Vendorid + "&udf2=" + HttpUtility.UrlEncode(Vuser.emailid) + "&udf3=" + Mobile + "&udf4=" + planId + "&ru=http://www.Solrelix.com/Vendor/ConfirmPlan.aspx";
             // Create POST data and convert it to a byte array.
             byte[] Data = System.Text.Encoding.UTF8.GetBytes(postData);
 
