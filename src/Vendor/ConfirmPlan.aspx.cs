@@ -118,7 +118,7 @@ namespace GroceryStore.Vendor
                 string planbalanceAmount = product.dsReturnEntity.Tables[0].Rows[0][7].ToString();
                 Label balamount = (Label)Master.FindControl("lblbalance");
                 balamount.Visible = true;
-                balamount.Text = "Rs.:" + string.Format("{0:0.00}", planbalanceAmount);
+                balamount.Text = "Rs.:" + string.Format("{0:0.00}", Convert.ToDecimal(planbalanceAmount));
                 balamount.ForeColor = System.Drawing.Color.Green;
             }
             else
