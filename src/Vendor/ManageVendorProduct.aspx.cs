@@ -16,7 +16,7 @@ namespace GroceryStore.Vendor
         SqlConnection conn = Connection.dbconnection();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["vendor"] != null)
+            if (!IsPostBack && Session["vendor"] != null)
             {
                 BindGrid(); 
             }
