@@ -196,11 +196,12 @@ public class VendorTests
         browser.Url = Solrelix + "Vendor/ConfirmPlan.aspx";
         browser.Html = "";
         string html = await browser.Post(new() { ["f_code"] = "Ok", ["mmp_txn"] = "9" + u, ["mer_txn"] = "7", ["amt"] = "300.00", ["date"] = "01/02/2025 10:00:00",
-            ["bank_name"] = "Test Bank", ["bank_txn"] = "B1", ["CardNumber"] = "NA", ["udf1"] = id, ["udf2"] = email, ["udf3"] = "9000000001", ["udf4"] = plan });
+            ["bank_name"] = "Test <Bank>", ["bank_txn"] = "B1", ["CardNumber"] = "NA", ["udf1"] = id, ["udf2"] = email, ["udf3"] = "9000000001", ["udf4"] = plan });
         Assert.Contains("Congratulations !!!", html);
         Assert.Contains(">Success<", html);
         Assert.Contains("Rs.:340.00", html);
-        Assert.Equal("Successfull", SiteFixture.Sql($"SELECT Txn_Status FROM tbl_Payment_Transaction WHERE Mmp_Txn = '9{u}'"));
+        Assert.Contains("Test &lt;Bank&gt;", html);
+        Assert.Equal("Successfull|Test <Bank>", SiteFixture.Sql($"SELECT Txn_Status || '|' || Bank_Name FROM tbl_Payment_Transaction WHERE Mmp_Txn = '9{u}'"));
         Assert.Equal($"Plan{u}|340", SiteFixture.Sql($"SELECT Plan_Name || '|' || CAST(Balance_Amount AS INT) FROM tbl_Vendor_Subscription WHERE VendorId = {id} ORDER BY Sub_Id DESC"));
     }
 

@@ -31,11 +31,11 @@ namespace GroceryStore.Vendor
             {
                 VpaymentStatus = coll["f_code"].ToString();
                 string TraceNo = coll["mmp_txn"].ToString();
-                lblOrderDate.Text = Request.Form["date"].ToString();
-                Amount.Text = Request.Form["amt"].ToString();
+                lblOrderDate.Text = HttpUtility.HtmlEncode(Request.Form["date"].ToString());
+                Amount.Text = HttpUtility.HtmlEncode(Request.Form["amt"].ToString());
                 string MerchantTranNo = Request.Form["mer_txn"].ToString();
-                lblContact.Text = Request.Form["udf3"].ToString();
-                lblbank.Text = Request.Form["bank_name"].ToString();
+                lblContact.Text = HttpUtility.HtmlEncode(Request.Form["udf3"].ToString());
+                lblbank.Text = HttpUtility.HtmlEncode(Request.Form["bank_name"].ToString());
                 string bankTraceNo = Request.Form["bank_txn"].ToString();
                 string CCNo = Request.Form["CardNumber"].ToString();
                 int VendorId = Convert.ToInt32(Request.Form["udf1"].ToString());
@@ -50,7 +50,7 @@ namespace GroceryStore.Vendor
                     {
                         GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
                         product = GroceryStorebll.ManageOrderBal.SaveTransDatabal
-                            (MerchantTranNo, TraceNo, Amount.Text, lblbank.Text, bankTraceNo, CCNo, lblOrderDate.Text,
+                            (MerchantTranNo, TraceNo, Request.Form["amt"], Request.Form["bank_name"], bankTraceNo, CCNo, Request.Form["date"],
                             VendorId, vendor.firstName, VendorName, VendorMob, PlanId, "Successfull", conn);
                         if (product.status > 0)
                         {
@@ -82,7 +82,7 @@ namespace GroceryStore.Vendor
                     {
                         GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
                         product = GroceryStorebll.ManageOrderBal.SaveTransDatabal
-                                (MerchantTranNo, TraceNo, Amount.Text, lblbank.Text, bankTraceNo, CCNo, lblOrderDate.Text,
+                                (MerchantTranNo, TraceNo, Request.Form["amt"], Request.Form["bank_name"], bankTraceNo, CCNo, Request.Form["date"],
                                 VendorId, vendor.firstName, VendorName, VendorMob, PlanId, "failed", conn);
                         if (product.status > 0)
                         {

@@ -20,7 +20,7 @@ namespace GroceryStore.Vendor
                 if (Session["vendor"] != null)
                 {
                     VendorProfile profile = (VendorProfile)(Session["vendor"]);
-                    lblUserName.InnerHtml = profile.lastName+" "+profile.firstName;
+                    lblUserName.InnerText = profile.lastName+" "+profile.firstName;
                     checkVendorSubscription();
                 }
             }
