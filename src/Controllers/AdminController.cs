@@ -71,6 +71,10 @@ namespace GroceryStore.Controllers
         public ActionResult ViewProfile()
         {
             GCStoreDataContext db = new GCStoreDataContext();
+            if (Session["user"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             var p = db.Users.First(m => m.Id == (int)Session["user"]);
             return View(p);
         }
@@ -78,6 +82,10 @@ namespace GroceryStore.Controllers
         public ActionResult EditProfile()
         {
             GCStoreDataContext db = new GCStoreDataContext();
+            if (Session["user"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             var p = db.Users.First(m => m.Id == (int)Session["user"]);
             return View(p);
         }
@@ -86,6 +94,10 @@ namespace GroceryStore.Controllers
         {
             GCStoreDataContext db = new GCStoreDataContext();
 
+            if (Session["user"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             User p = db.Users.First(m => m.Id == (int)Session["user"]);
             p.Name = u.Name;
             p.Password = u.Password;
@@ -163,9 +175,13 @@ namespace GroceryStore.Controllers
                 string s1 = f.FileName;
                 string s2 = s1.ToString();
                 string[] n = s2.Split('.');
-                s = s + n[1];
-                f.SaveAs(Server.MapPath("~\\Images\\" + s));
-                p.Path = "/Images/" + s;
+                if (n.Length < 2 || !new[] { "jpg", "jpeg", "png", "gif", "bmp" }.Contains(n[n.Length - 1].ToLower()))
+                {
+                    continue;
+                }
+                string s3 = s + n[n.Length - 1];
+                f.SaveAs(Server.MapPath("~\\Images\\" + s3));
+                p.Path = "/Images/" + s3;
             }
             db.Products.InsertOnSubmit(p);
             db.SubmitChanges();
