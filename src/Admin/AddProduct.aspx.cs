@@ -230,7 +230,7 @@ namespace GroceryStore.Admin
                             HttpPostedFile hpf = hfc[i];
                             if (hpf.ContentType != "application/octet-stream" && (hpf.ContentLength > 0) && hpf.ContentType.StartsWith("image"))
                             {
-                                string[] ext = hpf.FileName.Split('.');
+                                string[] ext = hpf.FileName.ToLower().Split('.');
                                 if ((ext[ext.Length - 1] == "jpg") || (ext[ext.Length - 1] == "gif") || (ext[ext.Length - 1] == "bmp") || (ext[ext.Length - 1] == "jpeg") || (ext[ext.Length - 1] == "png"))
                                 {
                                     string fnm = AppendTimeStamp(hpf.FileName);

@@ -252,7 +252,7 @@ namespace GroceryStore.Admin
 
                         if (hpf.ContentType != "application/octet-stream" && hpf.ContentLength != 0 && (hpf.ContentType.StartsWith("image")))
                         {
-                            string[] extension = hpf.FileName.Split('.');
+                            string[] extension = hpf.FileName.ToLower().Split('.');
                             if (extension[extension.Length - 1] == "jpg" || extension[extension.Length - 1] == "gif" || extension[extension.Length - 1] == "bmp" || extension[extension.Length - 1] == "jpeg" || extension[extension.Length - 1] == "png")
                             {
 
