@@ -122,7 +122,7 @@ namespace GroceryStore
                 catch (Exception ex)
                 {
                     AdminProfile adminProfile = (AdminProfile)Session["super"];
-                    TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, adminProfile.adminId);
+                    TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
                     Response.Redirect("Error.aspx?code=XX27");
                 }
             }

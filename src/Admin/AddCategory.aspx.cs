@@ -56,7 +56,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX04");
             }
         }
@@ -89,7 +89,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "bindgrid", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "bindgrid", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
 
@@ -140,7 +140,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "UpdateCategory", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "UpdateCategory", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX03");
             }
         }
@@ -167,7 +167,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "deleteCategory", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "deleteCategory", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX12");
             }
         }

@@ -45,7 +45,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "BindCategory",0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(ex, "BindCategory",0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }
@@ -85,7 +85,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlPCat_SelectedIndexChanged", 0,0,admin.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlPCat_SelectedIndexChanged", 0,0,admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }
@@ -130,7 +130,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 GroceryStore.Common.AdminProfile admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "btnSubmit",0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(ex, "btnSubmit",0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX04");
 
             }
@@ -195,7 +195,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "gvChildbind",0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(ex, "gvChildbind",0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }
@@ -273,7 +273,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "updateCategory",0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(ex, "updateCategory",0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX03");
 
             }
@@ -312,7 +312,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "DeleteCategory",0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(ex, "DeleteCategory",0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX12");
             }
         }
@@ -364,7 +364,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 admin = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlChildCat_SelectedIndexChanged",0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlChildCat_SelectedIndexChanged",0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }

@@ -99,7 +99,7 @@ namespace GroceryStore.Admin
             {
 
                 Common.AdminProfile obj1 = (Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "BindCategory", 0, 0, obj1.adminId);
+                TellavanError.SendExcepToDB(ex, "BindCategory", 0, 0, obj1 == null ? 0 : obj1.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
            
@@ -143,7 +143,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 Common.AdminProfile obj1 = (Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlCategory_SelectedIndexChange", 0, 0, obj1.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlCategory_SelectedIndexChange", 0, 0, obj1 == null ? 0 : obj1.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }
@@ -181,7 +181,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 Common.AdminProfile obj1 = (Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlSubCategory_SelectedIndexChange", 0, 0, obj1.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlSubCategory_SelectedIndexChange", 0, 0, obj1 == null ? 0 : obj1.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }
@@ -268,7 +268,7 @@ namespace GroceryStore.Admin
                 catch (Exception ex)
                 {
                     Common.AdminProfile obj1 = (Common.AdminProfile)Session["super"];
-                    TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, obj1.adminId);
+                    TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, obj1 == null ? 0 : obj1.adminId);
                     Response.Redirect("../Error.aspx?code=XX04");
                 }
 
@@ -346,7 +346,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 Common.AdminProfile obj1 = (Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlvarientname_SelectedIndexChanged", 0, 0, obj1.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlvarientname_SelectedIndexChanged", 0, 0, obj1 == null ? 0 : obj1.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }

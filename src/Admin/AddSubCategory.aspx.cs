@@ -52,7 +52,7 @@ namespace GroceryStore.Admin
             catch (Exception excp)
             {
                 AdminProfile admin = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(excp, "BindCategory", 0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(excp, "BindCategory", 0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
         }
@@ -106,7 +106,7 @@ namespace GroceryStore.Admin
             catch (Exception excp)
             {
                 AdminProfile admin = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(excp, "gv2bind", 0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(excp, "gv2bind", 0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
         }
@@ -133,7 +133,7 @@ namespace GroceryStore.Admin
             catch (Exception excp)
             {
                 AdminProfile admin = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(excp, "gv3bind",0,0,admin.adminId);
+                TellavanError.SendExcepToDB(excp, "gv3bind",0,0,admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
         }
@@ -184,7 +184,7 @@ namespace GroceryStore.Admin
             catch (Exception excp)
             {
                 AdminProfile admin = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(excp, "btnSubmit", 0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(excp, "btnSubmit", 0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
         }
@@ -258,7 +258,7 @@ namespace GroceryStore.Admin
             catch (Exception excp)
             {
                 AdminProfile admin = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(excp, "updateCategory", 0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(excp, "updateCategory", 0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
         }
@@ -294,7 +294,7 @@ namespace GroceryStore.Admin
             catch (Exception excp)
             {
                 AdminProfile admin = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(excp, "DeleteCategory", 0, 0, admin.adminId);
+                TellavanError.SendExcepToDB(excp, "DeleteCategory", 0, 0, admin == null ? 0 : admin.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
             

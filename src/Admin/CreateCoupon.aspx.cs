@@ -57,7 +57,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "btnSubmit_ClickCreateCoupon", 0, 0,login.adminId);
+                TellavanError.SendExcepToDB(ex, "btnSubmit_ClickCreateCoupon", 0, 0,login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX04");
             }
         }

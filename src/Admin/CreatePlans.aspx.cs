@@ -53,7 +53,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "loadPlan", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "loadPlan", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
         }
@@ -79,7 +79,7 @@ namespace GroceryStore.Admin
                 catch (Exception ex)
                 {
                     AdminProfile login = (AdminProfile)Session["super"];
-                    TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, login.adminId);
+                    TellavanError.SendExcepToDB(ex, "btnSubmit", 0, 0, login == null ? 0 : login.adminId);
                     Response.Redirect("../Error.aspx?code=XX04");
                 }
             }
@@ -128,7 +128,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "updateplan", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "updateplan", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX03");
             }
         }
@@ -159,7 +159,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile login = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "updateplan", 0, 0, login.adminId);
+                TellavanError.SendExcepToDB(ex, "updateplan", 0, 0, login == null ? 0 : login.adminId);
                 Response.Redirect("../Error.aspx?code=XX03");
             }
         }

@@ -57,7 +57,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 GroceryStore.Common.AdminProfile GetEntity = (GroceryStore.Common.AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ExportExcel", 0, 0, GetEntity.adminId);
+                TellavanError.SendExcepToDB(ex, "ExportExcel", 0, 0, GetEntity == null ? 0 : GetEntity.adminId);
                 HttpContext.Current.Response.Flush();
                 HttpContext.Current.Response.Redirect("../Error.aspx?code=XX04", false);
             }

@@ -84,7 +84,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile adminProfile = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "BindCategory", 0, 0, adminProfile.adminId);
+                TellavanError.SendExcepToDB(ex, "BindCategory", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
 
@@ -130,7 +130,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile adminProfile = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlCategory_SelectedIndexChange", 0, 0, adminProfile.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlCategory_SelectedIndexChange", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
             }
 
@@ -167,7 +167,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile adminProfile = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "ddlSubCategory_Selected/ManageProduct", 0, 0, adminProfile.adminId);
+                TellavanError.SendExcepToDB(ex, "ddlSubCategory_Selected/ManageProduct", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
                 Response.Redirect("../Error.aspx?code=XX05");
 
             }
@@ -218,7 +218,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile adminProfile = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "BindGrid", 0, 0, adminProfile.adminId);
+                TellavanError.SendExcepToDB(ex, "BindGrid", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
             finally
@@ -277,7 +277,7 @@ namespace GroceryStore.Admin
             catch (Exception ex)
             {
                 AdminProfile adminProfile = (AdminProfile)Session["super"];
-                TellavanError.SendExcepToDB(ex, "SbumitUpdateProductadmin", 0, 0, adminProfile.adminId);
+                TellavanError.SendExcepToDB(ex, "SbumitUpdateProductadmin", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
                 Response.Redirect("../Error.aspx?code=XX06");
             }
         }

@@ -44,7 +44,7 @@ namespace GroceryStore.Admin
              catch (Exception ex)
              {
                  Common.AdminProfile objUP1 = (Common.AdminProfile)Session["super"];
-                 TellavanError.SendExcepToDB(ex, "uploadPincodeData",0, 0, objUP1.adminId);
+                 TellavanError.SendExcepToDB(ex, "uploadPincodeData",0, 0, objUP1 == null ? 0 : objUP1.adminId);
                  Response.Redirect("../Error.aspx?code=XX06");
              }
          }
