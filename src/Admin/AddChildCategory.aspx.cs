@@ -54,6 +54,9 @@ namespace GroceryStore.Admin
         {
             this.ddlChildCat.ClearSelection();
             this.ddlChildCategory.ClearSelection();
+            this.ddlChildCat.Items.Clear();
+            this.ddlChildCategory.Items.Clear();
+            this.GVChildCategory.Visible = false;
             SqlConnection con;
             Utility.ProcStatus product;
             GroceryStore.Common.AdminProfile admin;
@@ -323,6 +326,9 @@ namespace GroceryStore.Admin
         protected void ddlChildCat_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.ddlChildCategory.ClearSelection();
+            this.ddlChildCategory.Items.Clear();
+            this.ddlChildCategory.Items.Insert(0, new ListItem("--Select--", "0"));
+            this.GVChildCategory.Visible = false;
             SqlConnection con;
             Utility.ProcStatus product;
             GroceryStore.Common.AdminProfile admin;
