@@ -111,7 +111,7 @@ namespace GroceryStore.Admin
 
         protected void UpdateCategory(object sender, GridViewUpdateEventArgs e)
         {
-            int catId = Convert.ToInt16(((Label)GVMainCategory.Rows[e.RowIndex].FindControl("lblCat_ID")).Text);
+            int catId = Convert.ToInt32(((Label)GVMainCategory.Rows[e.RowIndex].FindControl("lblCat_ID")).Text);
             string catName = (((TextBox)GVMainCategory.Rows[e.RowIndex].FindControl("txtCatName")).Text);
             string CatType = (((TextBox)GVMainCategory.Rows[e.RowIndex].FindControl("txtCat_Type")).Text);
             CheckBox isactive = (CheckBox)GVMainCategory.Rows[e.RowIndex].FindControl("CheckBox1");
@@ -148,7 +148,7 @@ namespace GroceryStore.Admin
         protected void DeleteCategory(object sender, EventArgs e)
         {
             LinkButton lb = (LinkButton)sender;
-            int catId = Convert.ToInt16(lb.CommandArgument);
+            int catId = Convert.ToInt32(lb.CommandArgument);
             ProcStatus pStatus;
             try
             {

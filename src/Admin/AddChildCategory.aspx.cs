@@ -207,12 +207,12 @@ namespace GroceryStore.Admin
         {
             GridViewRow row = GVChildCategory.Rows[e.NewEditIndex];
             Label lblCat_IDTXT = (Label)row.FindControl("lblCat_ID");
-            int CatId = Convert.ToInt16(lblCat_IDTXT.Text.ToString());
+            int CatId = Convert.ToInt32(lblCat_IDTXT.Text.ToString());
             Label lblCat_subIDTXT = (Label)row.FindControl("lblSubCat_ID");
-            int SubcatId = Convert.ToInt16(lblCat_subIDTXT.Text.ToString());
+            int SubcatId = Convert.ToInt32(lblCat_subIDTXT.Text.ToString());
 
             Label lblCat_subchildIDTXT = (Label)row.FindControl("lblChildCat_ID");
-            int SubcatChildId = Convert.ToInt16(lblCat_subchildIDTXT.Text.ToString());
+            int SubcatChildId = Convert.ToInt32(lblCat_subchildIDTXT.Text.ToString());
 
             GVChildCategory.EditIndex = e.NewEditIndex;
             gvChildbind();
@@ -237,11 +237,11 @@ namespace GroceryStore.Admin
 
         protected void UpdateCategory(object sender, GridViewUpdateEventArgs e)
         {
-            int CatId = Convert.ToInt16(((Label)GVChildCategory.Rows[e.RowIndex].FindControl("lblCat_ID")).Text);
+            int CatId = Convert.ToInt32(((Label)GVChildCategory.Rows[e.RowIndex].FindControl("lblCat_ID")).Text);
 
-            int subCatId = Convert.ToInt16(((Label)GVChildCategory.Rows[e.RowIndex].FindControl("lblSubCat_ID")).Text);
+            int subCatId = Convert.ToInt32(((Label)GVChildCategory.Rows[e.RowIndex].FindControl("lblSubCat_ID")).Text);
 
-            int subChildCatId = Convert.ToInt16(((Label)GVChildCategory.Rows[e.RowIndex].FindControl("lblChildCat_ID")).Text);
+            int subChildCatId = Convert.ToInt32(((Label)GVChildCategory.Rows[e.RowIndex].FindControl("lblChildCat_ID")).Text);
 
             string subSubCatName = ((TextBox)GVChildCategory.Rows[e.RowIndex].FindControl("txtchildCat_Name")).Text;
             string subSubCatType = ((TextBox)GVChildCategory.Rows[e.RowIndex].FindControl("txtChildCat_Type")).Text;
@@ -288,12 +288,12 @@ namespace GroceryStore.Admin
         {
             LinkButton btndlt = (LinkButton)sender;
             Label lblCat_IDTXT = (Label)btndlt.FindControl("lblCat_ID");
-            int CatId = Convert.ToInt16(lblCat_IDTXT.Text.ToString());
+            int CatId = Convert.ToInt32(lblCat_IDTXT.Text.ToString());
             Label lblsubCat_IDTXT = (Label)btndlt.FindControl("lblSubCat_ID");
-            int subCatId = Convert.ToInt16(lblsubCat_IDTXT.Text.ToString());
+            int subCatId = Convert.ToInt32(lblsubCat_IDTXT.Text.ToString());
 
             Label lblsubchildCat_IDTXT = (Label)btndlt.FindControl("lblChildCat_ID");
-            int childsubCatId = Convert.ToInt16(lblsubchildCat_IDTXT.Text.ToString());
+            int childsubCatId = Convert.ToInt32(lblsubchildCat_IDTXT.Text.ToString());
 
 
             Utility.ProcStatus product;

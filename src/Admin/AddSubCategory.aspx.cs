@@ -194,10 +194,10 @@ namespace GroceryStore.Admin
             GridViewRow row = GVSubCategory.Rows[e.NewEditIndex];
 
             Label lblcat_ID = (Label)row.FindControl("lblCat_ID");
-            int C_Id = Convert.ToInt16(lblcat_ID.Text.ToString());
+            int C_Id = Convert.ToInt32(lblcat_ID.Text.ToString());
 
             Label lblsubCatID = (Label)row.FindControl("lblSubCat_ID");
-            int SubC_Id = Convert.ToInt16(lblsubCatID.Text.ToString());
+            int SubC_Id = Convert.ToInt32(lblsubCatID.Text.ToString());
 
             GVSubCategory.EditIndex = e.NewEditIndex;
             gv3bind(C_Id, SubC_Id);
@@ -209,7 +209,7 @@ namespace GroceryStore.Admin
 
             GridViewRow row = GVSubCategory.Rows[e.RowIndex];
             Label lblcat_ID = (Label)row.FindControl("lblCat_ID");
-            int C_Id = Convert.ToInt16(lblcat_ID.Text.ToString());
+            int C_Id = Convert.ToInt32(lblcat_ID.Text.ToString());
             gv2bind(C_Id);
         }
 
@@ -225,8 +225,8 @@ namespace GroceryStore.Admin
      
         protected void UpdateCategory(object sender, GridViewUpdateEventArgs e)
         {
-            int id =Convert.ToInt16(((Label)GVSubCategory.Rows[e.RowIndex].FindControl("lblCat_ID")).Text);
-            int subCatID = Convert.ToInt16(((Label)GVSubCategory.Rows[e.RowIndex].FindControl("lblSubCat_ID")).Text);
+            int id =Convert.ToInt32(((Label)GVSubCategory.Rows[e.RowIndex].FindControl("lblCat_ID")).Text);
+            int subCatID = Convert.ToInt32(((Label)GVSubCategory.Rows[e.RowIndex].FindControl("lblSubCat_ID")).Text);
             string subCat_Name = ((TextBox)GVSubCategory.Rows[e.RowIndex].FindControl("txtsubCat_Name")).Text;
             string subCat_Type = ((TextBox)GVSubCategory.Rows[e.RowIndex].FindControl("txtSubCat_Type")).Text;
             CheckBox Status = (CheckBox)GVSubCategory.Rows[e.RowIndex].FindControl("chkbox2");
@@ -267,10 +267,10 @@ namespace GroceryStore.Admin
         {
             LinkButton lnkDelete = (LinkButton)sender;
             Label lblcat_ID = (Label)lnkDelete.FindControl("lblCat_ID");
-            int C_Id = Convert.ToInt16(lblcat_ID.Text.ToString());
+            int C_Id = Convert.ToInt32(lblcat_ID.Text.ToString());
 
             Label lblsubCatID = (Label)lnkDelete.FindControl("lblSubCat_ID");
-            int SubC_Id = Convert.ToInt16(lblsubCatID.Text.ToString());
+            int SubC_Id = Convert.ToInt32(lblsubCatID.Text.ToString());
 
             try
             {

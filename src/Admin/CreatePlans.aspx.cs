@@ -104,7 +104,7 @@ namespace GroceryStore.Admin
 
         protected void UpdatePlan(object sender, GridViewUpdateEventArgs e)
         {
-            int planid = Convert.ToInt16(((Label)GVPlans.Rows[e.RowIndex].FindControl("lblPlan_ID")).Text);
+            int planid = Convert.ToInt32(((Label)GVPlans.Rows[e.RowIndex].FindControl("lblPlan_ID")).Text);
             string plan = (((TextBox)GVPlans.Rows[e.RowIndex].FindControl("txtplanName")).Text);
             string planvalid = (((TextBox)GVPlans.Rows[e.RowIndex].FindControl("txtPlanvalid")).Text);
             string Price = (((TextBox)GVPlans.Rows[e.RowIndex].FindControl("txtPrice")).Text);
