@@ -64,6 +64,7 @@ namespace GroceryStore.Admin
         protected void ClearForm()
         {
             txtcouponcode.Value = string.Empty;
+            GenrateCode();
             txtcomment.Value = string.Empty;
             txtamount.Value = string.Empty;
             txtSrtDate.Text = string.Empty;
