@@ -27,19 +27,24 @@ namespace GroceryStore.Admin
                  string path = Server.MapPath("~/Admin/UploadExcel/" + Path.GetFileName(bulkuploadPincodeexcel.FileName));
                  bulkuploadPincodeexcel.SaveAs(path);
 
-                 string excelconnection = string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties=Excel 8.0", path);
+                 string excelconnection = string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties={1}", path, string.Equals(FileExtn, ".xls", StringComparison.OrdinalIgnoreCase) ? "Excel 8.0" : "Excel 12.0 Xml");
 
-                 System.Data.OleDb.OleDbConnection adapter = new System.Data.OleDb.OleDbConnection();
-                 adapter.ConnectionString = excelconnection;
-                 adapter.Open();
-                 System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select * from [Sheet1$]", adapter);
+                 using (System.Data.OleDb.OleDbConnection adapter = new System.Data.OleDb.OleDbConnection())
+                 {
+                     adapter.ConnectionString = excelconnection;
+                     adapter.Open();
+                     System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select * from [Sheet1$]", adapter);
 
-                 System.Data.Common.DbDataReader dr = cmd.ExecuteReader();
-                 System.Data.SqlClient.SqlBulkCopy bulkCopy = new System.Data.SqlClient.SqlBulkCopy(conn);
-                 conn.Open();           
-                 bulkCopy.DestinationTableName = "dbo.PincodeDetails";
-                 bulkCopy.WriteToServer(dr);
-                 lblMessage.Text = "Successfully Uploaded..";
+                     using (System.Data.Common.DbDataReader dr = cmd.ExecuteReader())
+                     using (System.Data.SqlClient.SqlBulkCopy bulkCopy = new System.Data.SqlClient.SqlBulkCopy(conn))
+                     using (conn)
+                     {
+                         conn.Open();
+                         bulkCopy.DestinationTableName = "dbo.PincodeDetails";
+                         bulkCopy.WriteToServer(dr);
+                         lblMessage.Text = "Successfully Uploaded..";
+                     }
+                 }
              }
              catch (Exception ex)
              {
