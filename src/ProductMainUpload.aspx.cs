@@ -126,6 +126,16 @@ namespace GroceryStore
                     Response.Redirect("Error.aspx?code=XX27");
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception ex)
+            {
+                AdminProfile adminProfile = (AdminProfile)Session["super"];
+                TellavanError.SendExcepToDB(ex, "Upload", 0, 0, adminProfile == null ? 0 : adminProfile.adminId);
+                Response.Redirect("Error.aspx?code=XX27");
+            }
             finally
             {
                 connExcel.Close();

@@ -54,6 +54,10 @@ namespace GroceryStore.Admin
                     }
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 GroceryStore.Common.AdminProfile GetEntity = (GroceryStore.Common.AdminProfile)Session["super"];
