@@ -96,6 +96,7 @@ public class AdminTests
         foreach (var page in new[] { "AddSubCategory", "AddChildCategory", "AddProduct", "ManageProduct" })
         {
             Assert.DoesNotContain(name, await browser.Get($"Admin/{page}.aspx"));
+            if (page is "AddSubCategory" or "AddProduct") Assert.Contains("Error.aspx?code=", browser.Url);
         }
         Assert.Contains(name, await (await SignIn()).Get("Admin/ManageProduct.aspx"));
     }
@@ -190,6 +191,7 @@ public class AdminTests
         string name = Unique("ChildJob");
         string cat = SiteFixture.Sql($"INSERT INTO Product_Category (Pro_CategorytName) VALUES ('{name}'); SELECT last_insert_rowid()");
         string sub = SiteFixture.Sql($"INSERT INTO Sub_Product_Category (Pro_CatId, Sub_Pro_CategorytName) VALUES ({cat}, '{name}Sub'); SELECT last_insert_rowid()");
+        string lone = SiteFixture.Sql($"INSERT INTO Product_Category (Pro_CategorytName) VALUES ('{name}Lone'); SELECT last_insert_rowid()");
         var browser = await SignIn();
         await browser.Get("Admin/AddChildCategory.aspx");
         var chosen = new Dictionary<string, string>();
@@ -207,6 +209,7 @@ public class AdminTests
 
         await Click(browser, "GVChildCategory", name + "Curd", "Delete", chosen);
         Assert.Equal("0", SiteFixture.Sql($"SELECT COUNT(*) FROM SubSub_Product_Category WHERE SubSub_Pro_CatId = {id}"));
+        Assert.DoesNotContain($">{name}Sub</option>", await Choose(browser, chosen, "ddlPCat", lone));
     }
 
     [Fact]
@@ -253,10 +256,10 @@ public class AdminTests
         Assert.Contains($"value=\"{name}Tea\"", Regex.Match(browser.Html, "<input[^>]*\"txtProductName\"[^>]*>").Value);
 
         await browser.PostMultipart(new(chosen) { ["txtProductName"] = name + "Green", ["txtPriseMrp"] = "95", ["txtProductStatus"] = "True" },
-            "Sbumit", "ImageUpload1", "tea.png", Png);
+            "Sbumit", "ImageUpload1", "tea.PNG", Png);
         Assert.Contains(name + "Green", browser.Html);
         string image = SiteFixture.Sql($"SELECT txtImage1_Url FROM tbl_ProductDetail_Master_Test WHERE ProductName = '{name}Green' AND Price_MRP = 95");
-        Assert.Matches("^ProductImages/tea_\\d{17}\\.png$", image);
+        Assert.Matches("^ProductImages/tea_\\d{17}\\.PNG$", image);
         File.Delete(Path.Combine(SiteFixture.Root, "src", image));
     }
 
@@ -308,6 +311,7 @@ public class AdminTests
             ["txtSrtDate"] = "2030-01-01", ["txtEnddate"] = "2030-02-01", ["Rbl2"] = "Active",
         }, button: "btnSubmit");
         Assert.Contains("alert('Coupon Created Successfully');", browser.Html);
+        Assert.Matches("name=\"txtcouponcode\"[^>]*value=\"[0-9a-f-]{36}\"", browser.Html);
         Assert.Equal("Percent", SiteFixture.Sql($"SELECT Coupon_Type FROM tbl_Coupon WHERE CouponCode = '{code}' AND Amount = 50 AND Use_Count = 3 AND Coupon_Status = 'Active' AND AdminId = (SELECT AdminId FROM tbl_Admin WHERE LoginId = 'admin')"));
     }
 
@@ -335,6 +339,15 @@ public class AdminTests
         string text = string.Concat(xlsx.Entries.Where(e => e.FullName.StartsWith("xl/")).Select(e => new StreamReader(e.Open()).ReadToEnd()));
         Assert.Contains(name, text);
         Assert.Contains("tbl_ProductDetail_Master_Test", text);
+    }
+
+    [Fact]
+    public async Task BulkProductUploadTakesOnlyExcelFiles()
+    {
+        var browser = await SignIn();
+        await browser.Get("Admin/Bulk_Product_Upload.aspx");
+        Assert.Contains("Please Select Excel File To Upload", await browser.PostMultipart(new(), "btnuploadexcel", "bulkuploadexcel", "notes.txt", Png, "text/plain"));
+        Assert.False(File.Exists(Path.Combine(SiteFixture.Root, "src/Admin/Upload Product Excel/notes.txt")));
     }
 
     [Fact]
