@@ -316,13 +316,14 @@ public class AdminTests
     }
 
     [Fact]
-    public async Task CouponWithoutAmountEndsOnTheErrorPage()
+    public async Task CouponWithoutAmountIsNotCreated()
     {
         var browser = await SignIn();
         await browser.Get("Admin/CreateCoupon.aspx");
         string code = Unique("Coupon");
         await browser.Post(new() { ["txtcouponcode"] = code, ["txtamount"] = "", ["txtuseCount"] = "1", ["txtSrtDate"] = "2030-01-01", ["txtEnddate"] = "2030-02-01" }, button: "btnSubmit");
-        Assert.Contains("Error.aspx?code=XX04", browser.Url);
+        Assert.EndsWith("/Admin/CreateCoupon.aspx", browser.Url);
+        Assert.DoesNotContain("Coupon Created Successfully", browser.Html);
         Assert.Equal("0", SiteFixture.Sql($"SELECT COUNT(*) FROM tbl_Coupon WHERE CouponCode = '{code}'"));
     }
 

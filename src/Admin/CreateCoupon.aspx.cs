@@ -38,7 +38,7 @@ namespace GroceryStore.Admin
                 procstatus = new ProcStatus();
                 AdminProfile login = (AdminProfile)Session["super"];
                 int adminid = Convert.ToInt32(login.adminId);
-                int amt = Convert.ToInt32(txtamount.Value);
+                int amt = string.IsNullOrEmpty(txtamount.Value) ? 0 : Convert.ToInt32(txtamount.Value);
                 DateTime startdate = Convert.ToDateTime(txtSrtDate.Text);
                 DateTime Enddate = Convert.ToDateTime(txtEnddate.Text);
                 int Count = Convert.ToInt32(txtuseCount.Value);
