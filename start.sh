@@ -69,4 +69,5 @@ http {
 CONF
 nginx -c "$run/nginx.conf"
 for i in $(seq 1 60); do curl -sf -o /dev/null http://127.0.0.1/Error.aspx && break; sleep 1; done
+for port in 443 587; do for i in $(seq 1 60); do (: < /dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 1; done; done
 echo "GroceryStore runs at http://www.Solrelix.com/ (http://127.0.0.1/)"
