@@ -7,12 +7,10 @@ namespace GroceryStore
 {
     public class TellavanError
     {
-        private static string exepurl;
-        static SqlConnection conn = Connection.dbconnection();
-
         public static void SendExcepToDB(Exception exdb, string methodName, int CustId = 0, int vendorid = 0, int adminid = 0)
         {
-            exepurl = HttpContext.Current.Request.Url.ToString();
+            string exepurl = HttpContext.Current.Request.Url.ToString();
+            SqlConnection conn = Connection.dbconnection();
             SqlCommand cmd = new SqlCommand("sp_ExceptionLogging", conn);
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.Parameters.AddWithValue("@ErrorDesc", exdb.Message.ToString());
@@ -74,6 +72,10 @@ namespace GroceryStore
                     SendExcepToDB(ex, "errorpage", 0, 0, 0);
                 }
                  HttpContext.Current.Response.Redirect("../Error.aspx?code=XX02");
+            }
+            finally
+            {
+                conn.Close();
             }
         }
     }

@@ -37,6 +37,9 @@ public class HomeTests
             Assert.Contains("Error.aspx?code=XX26", browser.Url);
             Assert.Contains("Category Panel Could not loaded", browser.Html);
             Assert.Equal("1", SiteFixture.Sql("SELECT COUNT(*) > 0 FROM tbl_ExceptionLogging WHERE ErrorMethod = 'BindCategorypanel'"));
+            var others = Enumerable.Range(0, 6).Select(_ => new Browser()).ToArray();
+            await Task.WhenAll(others.Select(b => b.Get("/")));
+            Assert.All(others, b => Assert.Contains("Error.aspx?code=XX26", b.Url));
         }
         finally
         {
