@@ -13,7 +13,7 @@ namespace GroceryStore
             if (Session["user"] != null)
             {
                 UserProfile customrBol = (UserProfile)Session["user"];
-                lblUserName.InnerHtml = customrBol.firstName;
+                lblUserName.InnerText = customrBol.firstName;
                 loginfromdeliver.Visible = false;
                 loggedinLI.Visible = true;
                 lisignup.Visible = false;

@@ -220,6 +220,10 @@ public class StorefrontTests
         foreach (var (url, title) in new[] { ("About-Us", "About Us"), ("Contact-Us", "Contact Us"), ("Policy", "Return and Refunds Policy"),
                      ("Where-We-Deliver", "Where We Deliver"), ("Ourpartner.aspx", "Our Partners") })
             Assert.Contains($"<h1>{title}</h1>", await browser.Get(url));
+        string u = Guid.NewGuid().ToString("N")[..8];
+        SiteFixture.Sql($"INSERT INTO tbl_Customer_Profile (Cust_UserId, Cust_First_Name, Cust_Email, Cust_Password) VALUES ('w{u}@x.local', '<b>Ann{u}</b>', 'w{u}@x.local', 'pw')");
+        await browser.Call("Default.aspx/CheckUser", $"{{\"username\":\"w{u}@x.local\",\"password\":\"pw\"}}");
+        Assert.Contains($"&lt;b&gt;Ann{u}&lt;/b&gt;", await browser.Get("Where-We-Deliver"));
     }
 
     [Fact]
