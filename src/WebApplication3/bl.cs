@@ -146,22 +146,33 @@ namespace WebApplication3
     class Program
     {
         //To determine the vendorTotals for each vendor which are not in the singleVendorResult
+        [ThreadStatic]
         public static int[] vendorTotal;
         //Total price for each vendor
+        [ThreadStatic]
         public static int[] vendorTotal1;
+        [ThreadStatic]
         public static int[] numProducts;
 
         //Total number of rows
+        [ThreadStatic]
         public static int x;
         
         //Total number of columns
+        [ThreadStatic]
         public static int y;
         
+        [ThreadStatic]
         public static int[] xVals;
+        [ThreadStatic]
         public static int[] yVals;
+        [ThreadStatic]
         public static int[] mrp1;
+        [ThreadStatic]
         public static int[] numProducts1;
+        [ThreadStatic]
         public static string productName;
+        [ThreadStatic]
         public static string[] productName1;
         //To call within Class but outside the main function
         //To change the Product+Vendor matrix into a 2D object Array for ease of computation
