@@ -181,6 +181,28 @@ public class StorefrontTests
     }
 
     [Fact]
+    public async Task CheckoutMatchesTheVendorWithMostProductsAtTheLowerTotal()
+    {
+        var s = NewShop();
+        string unsold = SiteFixture.Sql($"SELECT ProductId FROM tbl_ProductDetail_Master_Test WHERE ProductName = 'Unsold{s.U}'");
+        foreach (var (apple, other) in new[] { (50, 30), (45, 20) })
+        {
+            string v = Vendor(s.Pin);
+            SiteFixture.Sql($"INSERT INTO Vendor_Product_Master (ProductId, VendorId, Product_Discount, selling_Price) VALUES ({s.Apple}, {v}, 5, {apple}), ({unsold}, {v}, 5, {other})");
+        }
+        string cust = Insert($"INSERT INTO tbl_Customer_Profile (Cust_UserId, Cust_First_Name, Cust_Email, Cust_Password) VALUES ('m{s.U}@x.local', 'Ann', 'm{s.U}@x.local', 'pw')");
+        SiteFixture.Sql($"INSERT INTO tbl_Address (Cust_Id, Cust_Add_Type, Cust_Address_1, Cust_City, Cust_Zip) VALUES ({cust}, 'Home', '7 Lane', 'Town', '{s.Pin}')");
+        var browser = At(s.Pin);
+        await browser.Call("Default.aspx/CheckUser", $"{{\"username\":\"m{s.U}@x.local\",\"password\":\"pw\"}}");
+        await browser.Get($"Category.aspx?id={s.Cat}");
+        await Cart(browser, "AddProduct", $"{{\"ProductId\":{s.Apple},\"ProductName\":\"Apple{s.U}\",\"UnitPrice\":\"40.00\"}}");
+        await Cart(browser, "AddProduct", $"{{\"ProductId\":{unsold},\"ProductName\":\"Unsold{s.U}\",\"UnitPrice\":\"20.00\"}}");
+        foreach (string button in new[] { "btncheckout", "btnAddress", "DelivertoThis" })
+            await browser.Post(new(), button: button);
+        Assert.Matches("lblTotalPrice[^>]*>65<", browser.Html);
+    }
+
+    [Fact]
     public async Task BasketOffersAreListedShownAndFillTheBasket()
     {
         var s = NewShop();

@@ -277,12 +277,13 @@ namespace WebApplication3
                     {
                         //Change lpID - Output the new variable in leastOrder array
                         lN = numProducts[j];
+                        leastTotal = vendorTotal[j];
                         lpID = j;
                         leastOrder[i] = lpID;
                     }
                     else // For the same number of products, we will check for the lower vendor Total
                     {
-                        if (vendorTotal[i] > vendorTotal[j])
+                        if (leastTotal > vendorTotal[j])
                         {
                             leastTotal = vendorTotal[j];
                             lpID = j;
@@ -290,7 +291,7 @@ namespace WebApplication3
                         }
                         else
                         {
-                            if (vendorTotal[i] < leastTotal)
+                            if (numProducts[i] == lN && vendorTotal[i] < leastTotal)
                             {
                                 leastTotal = vendorTotal[i];
                                 lpID = i;
