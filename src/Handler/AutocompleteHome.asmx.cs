@@ -42,6 +42,8 @@ namespace GroceryStore.Handler
             {
                 hintNames.Add("No Records Found");
             }
+            sdr.Close();
+            con.Close();
             return hintNames;
         }
     }
