@@ -149,7 +149,7 @@ namespace GroceryStore.Product
                 min = Convert.ToInt16(valuesarr[0].ToString());
                 if (valuesarr.Length > 0)
                 {
-                    if (valuesarr[1] != null)
+                    if (valuesarr.Length > 1 && valuesarr[1] != null)
                     {
                         max = Convert.ToInt16(valuesarr[1].ToString());
                     }

@@ -119,7 +119,7 @@ namespace GroceryStore.Product
                 min = Convert.ToInt16(result[0].ToString());
                 if (result.Length > 0)
                 {
-                    if (result[1] != null)
+                    if (result.Length > 1 && result[1] != null)
                     {
                         max = Convert.ToInt16(result[1].ToString());
 
