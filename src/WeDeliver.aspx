@@ -1,4 +1,4 @@
-<%@ Page Title="Where We Deliver" Language="C#" AutoEventWireup="true" CodeBehind="DeliveryAreas11.aspx.cs" Inherits="GroceryStore.WeDeliver" %>
+<%@ Page Title="Where We Deliver" Language="C#" AutoEventWireup="true" CodeBehind="WeDeliver.aspx.cs" Inherits="GroceryStore.WeDeliver" %>
 <!DOCTYPE html>
 <html>
 <head><title>Where We Deliver</title></head>

@@ -1,4 +1,4 @@
-<%@ Page Title="Seller dashboard" Language="C#" MasterPageFile="~/Vendor/VendorMaster.Master" AutoEventWireup="true" CodeBehind="Vendor.Def.aspx.cs" Inherits="GroceryStore.Vendor.Vendor" %>
+<%@ Page Title="Seller dashboard" Language="C#" MasterPageFile="~/Vendor/VendorMaster.Master" AutoEventWireup="true" CodeBehind="Vendor.aspx.cs" Inherits="GroceryStore.Vendor.Vendor" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h2>Seller dashboard</h2>
     <div id="Subscriptonalert" runat="server"></div>
