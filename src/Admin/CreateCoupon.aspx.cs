@@ -23,9 +23,7 @@ namespace GroceryStore.Admin
         }
         protected void GenrateCode()
         {
-            Guid g;
-            g = Guid.NewGuid();
-            this.txtcouponcode.Value = g.ToString();
+            this.txtcouponcode.Value = Guid.NewGuid().ToString();
         }
 
         protected void btnSubmit_Click(object sender, EventArgs e)

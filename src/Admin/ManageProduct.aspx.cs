@@ -294,13 +294,11 @@ namespace GroceryStore.Admin
         {
             if (Images != null && Images.Length > 0)
             {
-                string imgPath = "../" + Images;
-                return imgPath;
+                return "../" + Images;
             }
             else
             {
-                string imgPath = "img/INA.png";
-                return imgPath;
+                return "img/INA.png";
             }
         }
 

@@ -29,11 +29,11 @@ namespace GroceryStore.Admin
 
                  string excelconnection = string.Format("Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties={1}", path, string.Equals(FileExtn, ".xls", StringComparison.OrdinalIgnoreCase) ? "Excel 8.0" : "Excel 12.0 Xml");
 
-                 using (System.Data.OleDb.OleDbConnection adapter = new System.Data.OleDb.OleDbConnection())
+                 using (System.Data.OleDb.OleDbConnection connExcel = new System.Data.OleDb.OleDbConnection())
                  {
-                     adapter.ConnectionString = excelconnection;
-                     adapter.Open();
-                     System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select * from [Sheet1$]", adapter);
+                     connExcel.ConnectionString = excelconnection;
+                     connExcel.Open();
+                     System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select * from [Sheet1$]", connExcel);
 
                      using (System.Data.Common.DbDataReader dr = cmd.ExecuteReader())
                      using (System.Data.SqlClient.SqlBulkCopy bulkCopy = new System.Data.SqlClient.SqlBulkCopy(conn))
@@ -48,8 +48,8 @@ namespace GroceryStore.Admin
              }
              catch (Exception ex)
              {
-                 Common.AdminProfile objUP1 = (Common.AdminProfile)Session["super"];
-                 TellavanError.SendExcepToDB(ex, "uploadPincodeData",0, 0, objUP1 == null ? 0 : objUP1.adminId);
+                 Common.AdminProfile admin = (Common.AdminProfile)Session["super"];
+                 TellavanError.SendExcepToDB(ex, "uploadPincodeData",0, 0, admin == null ? 0 : admin.adminId);
                  Response.Redirect("../Error.aspx?code=XX06");
              }
          }
