@@ -30,14 +30,14 @@ namespace GroceryStore
         {
             try
             {
-                int test = Convert.ToInt16(Request.QueryString["SolreLix"].ToString());
-                returnEntity = ManagePlanSubscriptionbll.RetrieveBasketOfferBal(test,conn);
+                int basketId = Convert.ToInt16(Request.QueryString["SolreLix"].ToString());
+                returnEntity = ManagePlanSubscriptionbll.RetrieveBasketOfferBal(basketId,conn);
                 if (returnEntity.status > 0)
                 {
-                    ListViewBasketDetails.DataSource = (DataTable)returnEntity.dsReturnEntity.Tables[1];
+                    ListViewBasketDetails.DataSource = returnEntity.dsReturnEntity.Tables[1];
                     ListViewBasketDetails.DataBind();
 
-                    ListView1.DataSource = (DataTable)returnEntity.dsReturnEntity.Tables[0];
+                    ListView1.DataSource = returnEntity.dsReturnEntity.Tables[0];
                     ListView1.DataBind();
                 }
             }

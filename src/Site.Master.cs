@@ -76,7 +76,7 @@ namespace GroceryStore
 
                     string email = faceBookUser.Email;
                     string bday = faceBookUser.BirthDay;
-                    string custid = faceBookUser.Id;
+                    string id = faceBookUser.Id;
                     InsertFBProfile(firstname, lastname, email);
                     if (respose == "1")
                     {

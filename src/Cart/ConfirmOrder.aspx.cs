@@ -114,21 +114,21 @@ namespace GroceryStore.Cart
 
         public  void sendmail(string fullname, string emailid, string username, string password,string ActivationCode)
         {
-            string a = "Thanks for Registered with us , find your details below:<br>";
-            a += "<br><b>Name: </b>" + fullname;
-            a += "<br><b>Username: </b>" + username;
-            a += "<br><b>Password: </b>" + password;
-            a += "<br><b>Your account is not activated yet, please activate it by clicking here: </b>";
-            a += "<br><b>Regard,";
-            a += "<br><b>Solrelix Team";
-            a += "<br><b>www.Solrelix.com";
+            string strBody = "Thanks for Registered with us , find your details below:<br>";
+            strBody += "<br><b>Name: </b>" + fullname;
+            strBody += "<br><b>Username: </b>" + username;
+            strBody += "<br><b>Password: </b>" + password;
+            strBody += "<br><b>Your account is not activated yet, please activate it by clicking here: </b>";
+            strBody += "<br><b>Regard,";
+            strBody += "<br><b>Solrelix Team";
+            strBody += "<br><b>www.Solrelix.com";
             MailMessage msg = new MailMessage();
             try
             {
                 msg.To.Add(new MailAddress(emailid));
                 msg.From = new MailAddress("store@mail.example");
                 msg.Subject = "SolreLix Seller Account Confirmation";
-                msg.Body = a;
+                msg.Body = strBody;
                 msg.IsBodyHtml= true;
                 SmtpClient sc = new SmtpClient();
                 sc.Port = 587;

@@ -82,27 +82,27 @@ namespace GroceryStore.Cart
 
                         if (returnEntity.status != 0 && returnEntity.status != 2)
                         {
-                            GroceryStore.Common.UserProfile ItemModel = new GroceryStore.Common.UserProfile();
+                            GroceryStore.Common.UserProfile userProfile = new GroceryStore.Common.UserProfile();
 
-                            ItemModel.firstName = fname;
-                            ItemModel.lastName = lname;
-                            ItemModel.userId = email;
-                            ItemModel.custid = returnEntity.status;
-                            HttpContext.Current.Session["user"] = ItemModel;
+                            userProfile.firstName = fname;
+                            userProfile.lastName = lname;
+                            userProfile.userId = email;
+                            userProfile.custid = returnEntity.status;
+                            HttpContext.Current.Session["user"] = userProfile;
                             response = "1";
                         }
                         else if (returnEntity.status == 2)
                         {
                             if (returnEntity.dsReturnEntity.Tables[0].Rows.Count > 0)
                             {
-                                GroceryStore.Common.UserProfile ItemModel = new GroceryStore.Common.UserProfile();
+                                GroceryStore.Common.UserProfile userProfile = new GroceryStore.Common.UserProfile();
 
-                                ItemModel.custid = Convert.ToInt32(returnEntity.dsReturnEntity.Tables[0].Rows[0][0]);
-                                ItemModel.userId = returnEntity.dsReturnEntity.Tables[0].Rows[0][4].ToString();
-                                ItemModel.firstName = returnEntity.dsReturnEntity.Tables[0].Rows[0][1].ToString();
-                                ItemModel.lastName = returnEntity.dsReturnEntity.Tables[0].Rows[0][2].ToString();
-                                ItemModel.email = returnEntity.dsReturnEntity.Tables[0].Rows[0][4].ToString();
-                                HttpContext.Current.Session["user"] = ItemModel;
+                                userProfile.custid = Convert.ToInt32(returnEntity.dsReturnEntity.Tables[0].Rows[0][0]);
+                                userProfile.userId = returnEntity.dsReturnEntity.Tables[0].Rows[0][4].ToString();
+                                userProfile.firstName = returnEntity.dsReturnEntity.Tables[0].Rows[0][1].ToString();
+                                userProfile.lastName = returnEntity.dsReturnEntity.Tables[0].Rows[0][2].ToString();
+                                userProfile.email = returnEntity.dsReturnEntity.Tables[0].Rows[0][4].ToString();
+                                HttpContext.Current.Session["user"] = userProfile;
                                 response = "1";
                             }
                         }

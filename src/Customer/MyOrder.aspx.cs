@@ -37,7 +37,7 @@ namespace GroceryStore.Customer
                 returnEntity = ManageProductbll.showordertoCustomerbal(custId,conn);
                 if (returnEntity.status == 1)
                 {
-                    GVOrders.DataSource = (DataTable)returnEntity.dsReturnEntity.Tables[0];
+                    GVOrders.DataSource = returnEntity.dsReturnEntity.Tables[0];
                     GVOrders.DataBind();
                 }
             }
