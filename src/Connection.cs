@@ -8,9 +8,8 @@ namespace GroceryStore
         {
             public static SqlConnection dbconnection()
             {
-                string sccn = ConfigurationManager.ConnectionStrings["myconnectionstring"].ConnectionString.ToString();
-                SqlConnection ddbb = new SqlConnection(sccn);
-                 return ddbb;
+                string connectionString = ConfigurationManager.ConnectionStrings["myconnectionstring"].ConnectionString.ToString();
+                 return new SqlConnection(connectionString);
         }
     }
 }

@@ -36,12 +36,12 @@ namespace GroceryStore
         //Databinfing****************
         private SqlConnection dbConn()
         {
-            string dbhash;
+            string connString;
             ConnectionStringSettings connectionstring = ConfigurationManager.ConnectionStrings["myconnectionstring"];
             if (connectionstring == null || string.IsNullOrEmpty(connectionstring.ConnectionString))
                 throw new Exception("Fatal error: missing connecting string in web.config file");
-            dbhash = connectionstring.ConnectionString;
-            SqlConnection con = new SqlConnection(dbhash);
+            connString = connectionstring.ConnectionString;
+            SqlConnection con = new SqlConnection(connString);
             return con;
         }
         //Databinfing****************

@@ -90,8 +90,7 @@ namespace GroceryStore.Product
      {
          if (Images != null && Images.Length > 0)
          {
-             string path = (Images);
-             return path;
+             return Images;
          }
          else
              return null;

@@ -69,7 +69,7 @@ namespace GroceryStore.Product
             try
             {
 
-                Utility.ProcStatus psGetProdcutId = new Utility.ProcStatus();
+                Utility.ProcStatus status = new Utility.ProcStatus();
                 int Id = Convert.ToInt16(Request.QueryString["id"].ToString());
                 int subid = 0;
                 int subCatId = 0;
@@ -78,14 +78,14 @@ namespace GroceryStore.Product
 
                     min = 5;
                     max = 10000;
-                    psGetProdcutId = GroceryStorebll.ManageProductbll.loadProductByPincodebal(Id, subid, subCatId, pin, min, max, conn);
-                    if (psGetProdcutId.status != 0)
+                    status = GroceryStorebll.ManageProductbll.loadProductByPincodebal(Id, subid, subCatId, pin, min, max, conn);
+                    if (status.status != 0)
                     {
-                        listViewCategory.DataSource = psGetProdcutId.dsReturnEntity.Tables[0];
+                        listViewCategory.DataSource = status.dsReturnEntity.Tables[0];
                         listViewCategory.DataBind();
-                        if (psGetProdcutId.dsReturnEntity.Tables[2].Rows.Count > 0)
+                        if (status.dsReturnEntity.Tables[2].Rows.Count > 0)
                         {
-                            RDList.DataSource = psGetProdcutId.dsReturnEntity.Tables[2];
+                            RDList.DataSource = status.dsReturnEntity.Tables[2];
                             RDList.DataTextField = "Manufacturer";
                             RDList.DataValueField = "Manufacturer";
                             RDList.DataBind();
@@ -123,8 +123,7 @@ namespace GroceryStore.Product
             {
                 string strimg1 = Images.Substring(Images.LastIndexOf("ProductImages"));
                 string[] singleimg = strimg1.Split('^');
-                string singleimg1 = singleimg[0];
-                return singleimg1;
+                return singleimg[0];
             }
             return null;
 
@@ -135,8 +134,8 @@ namespace GroceryStore.Product
         {
 
             RDList.ClearSelection();
-            string i = blPriceRange.Items[e.Index].Value;
-            if (i == "Less than Rs.50")
+            string priceRange = blPriceRange.Items[e.Index].Value;
+            if (priceRange == "Less than Rs.50")
             {
                 min = 0;
                 max = 50;
@@ -144,7 +143,7 @@ namespace GroceryStore.Product
             else
             {
                 string[] separators = { "=", ">", "<", " ", "Rs.", "to", "Less than" };
-                string[] valuesarr = i.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+                string[] valuesarr = priceRange.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
                 min = Convert.ToInt16(valuesarr[0].ToString());
                 if (valuesarr.Length > 0)
@@ -162,7 +161,7 @@ namespace GroceryStore.Product
             }
             try
             {
-                Utility.ProcStatus psGetProdcutId = new Utility.ProcStatus();
+                Utility.ProcStatus status = new Utility.ProcStatus();
 
 
                 int Id = Convert.ToInt16(Request.QueryString["id"].ToString());
@@ -170,18 +169,18 @@ namespace GroceryStore.Product
                 int subCatId = 0;
                 if (!string.IsNullOrEmpty(pin))
                 {
-                    psGetProdcutId = GroceryStorebll.ManageProductbll.loadProductByPincodebal(Id, subid, subCatId, pin, min, max, conn);
-                    if (psGetProdcutId.status != 0)
+                    status = GroceryStorebll.ManageProductbll.loadProductByPincodebal(Id, subid, subCatId, pin, min, max, conn);
+                    if (status.status != 0)
                     {
-                        listViewCategory.DataSource = psGetProdcutId.dsReturnEntity.Tables[0];
+                        listViewCategory.DataSource = status.dsReturnEntity.Tables[0];
                         listViewCategory.DataBind();
                     }
                     else
                     {
-                        psGetProdcutId = GroceryStorebll.ManageProductbll.loadProductByCategorybal(Id, subid, subCatId,conn);
-                        if (psGetProdcutId.status != 0)
+                        status = GroceryStorebll.ManageProductbll.loadProductByCategorybal(Id, subid, subCatId,conn);
+                        if (status.status != 0)
                         {
-                            listViewCategory.DataSource = psGetProdcutId.dsReturnEntity.Tables[0];
+                            listViewCategory.DataSource = status.dsReturnEntity.Tables[0];
                             listViewCategory.DataBind();
                         }
                     }
@@ -200,22 +199,22 @@ namespace GroceryStore.Product
 
         protected void RDList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string i = RDList.SelectedValue;
-          if(i!="")
+            string brand = RDList.SelectedValue;
+          if(brand!="")
             {
             
             try
             {
-                Utility.ProcStatus psGetProdcutId = new Utility.ProcStatus();
+                Utility.ProcStatus status = new Utility.ProcStatus();
                 int Id = Convert.ToInt16(Request.QueryString["id"].ToString());
                 int subid = 0;
                 int subCatId = 0;
                 if (!string.IsNullOrEmpty(pin))
                 {
-                    psGetProdcutId = GroceryStorebll.ManageProductbll.loadProductByBrandnamebal(Id, subid, subCatId, pin, min, max, i, conn);
-                    if (psGetProdcutId.status != 0)
+                    status = GroceryStorebll.ManageProductbll.loadProductByBrandnamebal(Id, subid, subCatId, pin, min, max, brand, conn);
+                    if (status.status != 0)
                     {
-                        listViewCategory.DataSource = psGetProdcutId.dsReturnEntity.Tables[0];
+                        listViewCategory.DataSource = status.dsReturnEntity.Tables[0];
                         listViewCategory.DataBind();
 
 
@@ -223,10 +222,10 @@ namespace GroceryStore.Product
                 }
                 else
                 {
-                    psGetProdcutId = GroceryStorebll.ManageProductbll.loadProductByCategorybal(Id, subid, subCatId,conn);
-                    if (psGetProdcutId.status != 0)
+                    status = GroceryStorebll.ManageProductbll.loadProductByCategorybal(Id, subid, subCatId,conn);
+                    if (status.status != 0)
                     {
-                        listViewCategory.DataSource = psGetProdcutId.dsReturnEntity.Tables[0];
+                        listViewCategory.DataSource = status.dsReturnEntity.Tables[0];
                         listViewCategory.DataBind();
                     }
 

@@ -56,12 +56,12 @@ namespace GroceryStore.Product
                 int id = Convert.ToInt16(Request.QueryString["id"].ToString());
                 int sid = Convert.ToInt16(Request.QueryString["sid"].ToString());
 
-                int Custid = 0;
+                int childCatId = 0;
                 if (!string.IsNullOrEmpty(pin))
                 {
                     int start = 5;
                     int end = 10000;
-                    procobj = GroceryStorebll.ManageProductbll.loadProductByPincodebal(id, sid, Custid, pin, start, end, conn);
+                    procobj = GroceryStorebll.ManageProductbll.loadProductByPincodebal(id, sid, childCatId, pin, start, end, conn);
 
                     if (procobj.status != 0)
                     {
@@ -85,9 +85,9 @@ namespace GroceryStore.Product
                     }
                 }
             }
-            catch (Exception obj)
+            catch (Exception ex)
             {
-                TellavanError.SendExcepToDB(obj, "GroceryListView");
+                TellavanError.SendExcepToDB(ex, "GroceryListView");
                 Response.Redirect("Error.aspx?code=XX08");
             }
         }
@@ -96,10 +96,9 @@ namespace GroceryStore.Product
             if (Images != null && Images.Length > 0)
             {
 
-                string k = Images.Substring(Images.LastIndexOf("ProductImages"));
-                string[] fname = k.Split('^');
-                string fname1 = fname[0];
-                return fname1;
+                string imagePath = Images.Substring(Images.LastIndexOf("ProductImages"));
+                string[] fname = imagePath.Split('^');
+                return fname[0];
             }
             return null;
 
@@ -114,8 +113,8 @@ namespace GroceryStore.Product
             }
             else
             {
-                string[] DatasArray = new string[] { "=", ">", "<", " ", "Rs.", "to", "Less than" };
-                string[] result = values.Split(DatasArray, StringSplitOptions.RemoveEmptyEntries);
+                string[] separators = new string[] { "=", ">", "<", " ", "Rs.", "to", "Less than" };
+                string[] result = values.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                 min = Convert.ToInt16(result[0].ToString());
                 if (result.Length > 0)
                 {
@@ -138,10 +137,10 @@ namespace GroceryStore.Product
                 ProcStatus procobj = new ProcStatus();
                 int id = Convert.ToInt16(Request.QueryString["id"].ToString());
                 int sid = Convert.ToInt16(Request.QueryString["sid"].ToString());
-                int Custid = 0;
+                int childCatId = 0;
                 if (!string.IsNullOrEmpty(pin))
                 {
-                    procobj = GroceryStorebll.ManageProductbll.loadProductByPincodebal(id, sid, Custid, pin, min, max, conn);
+                    procobj = GroceryStorebll.ManageProductbll.loadProductByPincodebal(id, sid, childCatId, pin, min, max, conn);
 
                     if (procobj.status != 0)
                     {
@@ -154,9 +153,9 @@ namespace GroceryStore.Product
                 else
                 { }
             }
-            catch (Exception obj)
+            catch (Exception ex)
             {
-                TellavanError.SendExcepToDB(obj, "blPriceRange");
+                TellavanError.SendExcepToDB(ex, "blPriceRange");
                 Response.Redirect("Error.aspx?code=XX09");
             }
         }
@@ -179,10 +178,10 @@ namespace GroceryStore.Product
                     ProcStatus procobj = new ProcStatus();
                     int id = Convert.ToInt16(Request.QueryString["id"].ToString());
                     int sid = Convert.ToInt16(Request.QueryString["sid"].ToString());
-                    int Custid = 0;
+                    int childCatId = 0;
                     if (!string.IsNullOrEmpty(pin))
                     {
-                        procobj = GroceryStorebll.ManageProductbll.loadProductByBrandnamebal(id, sid, Custid, pin, min, max, Brandname, conn);
+                        procobj = GroceryStorebll.ManageProductbll.loadProductByBrandnamebal(id, sid, childCatId, pin, min, max, Brandname, conn);
                         if (procobj.status != 0)
                         {
                             listViewSubCategory.DataSource = procobj.dsReturnEntity.Tables[0];
@@ -195,7 +194,7 @@ namespace GroceryStore.Product
                     }
                     else
                     {
-                        procobj = GroceryStorebll.ManageProductbll.loadProductByCategorybal(id, sid, Custid, conn);
+                        procobj = GroceryStorebll.ManageProductbll.loadProductByCategorybal(id, sid, childCatId, conn);
                         if (procobj.status != 0)
                         {
                             listViewSubCategory.DataSource = procobj.dsReturnEntity.Tables[0];
@@ -208,9 +207,9 @@ namespace GroceryStore.Product
 
                     }
                 }
-                catch (Exception obj)
+                catch (Exception ex)
                 {
-                    TellavanError.SendExcepToDB(obj, "RDListSB_SelectedIndexChanged");
+                    TellavanError.SendExcepToDB(ex, "RDListSB_SelectedIndexChanged");
                     Response.Redirect("Error.aspx?code=XX13");
                 }
             }
