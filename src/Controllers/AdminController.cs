@@ -165,9 +165,9 @@ namespace GroceryStore.Controllers
             p.CId = CId;
             
            
-           Product i=db.Products.ToList().LastOrDefault();
+           Product lastProduct=db.Products.ToList().LastOrDefault();
            
-            c = (i == null ? 0 : i.PId) + 1;
+            c = (lastProduct == null ? 0 : lastProduct.PId) + 1;
             string s = "Img_P_" + c + ".";
             for (int j = 0; j < Request.Files.Count; j++)
             {

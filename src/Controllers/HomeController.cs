@@ -29,14 +29,14 @@ namespace GroceryStore.Controllers
 // Check User
         public JsonResult CheckUser(string Name)
         {
-            bool i = false;
+            bool exists = false;
             GCStoreDataContext d = new GCStoreDataContext();
             List<User> u = d.Users.ToList();
             foreach (User u1 in u)
             {
-                if (u1.Name == Name) { i = true; }
+                if (u1.Name == Name) { exists = true; }
             }
-             return Json(i, JsonRequestBehavior.AllowGet);
+             return Json(exists, JsonRequestBehavior.AllowGet);
         }
  
         public JsonResult getComment()
