@@ -28,8 +28,8 @@ namespace GroceryStore.Vendor
             {
                 con = Connection.dbconnection();
                 p_svc = new Utility.ProcStatus();
-                GroceryStore.Common.VendorProfile customer = (GroceryStore.Common.VendorProfile)Session["vendor"];
-                p_svc = GroceryStorebll.manageCategorybll.findproductCategorybal(customer.Vendorid, con);
+                GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
+                p_svc = GroceryStorebll.manageCategorybll.findproductCategorybal(vendor.Vendorid, con);
                 if (p_svc.dsReturnEntity.Tables[0].Rows.Count > 0)
                 {
                     ddlCategory.DataTextField = "Pro_CategorytName";
@@ -47,8 +47,8 @@ namespace GroceryStore.Vendor
             }
             catch (Exception ex)
             {
-                GroceryStore.Common.VendorProfile customer = new GroceryStore.Common.VendorProfile();
-                TellavanError.SendExcepToDB(ex, "BindCategory", 0, customer.Vendorid, 0);
+                GroceryStore.Common.VendorProfile vendor = new GroceryStore.Common.VendorProfile();
+                TellavanError.SendExcepToDB(ex, "BindCategory", 0, vendor.Vendorid, 0);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
         }
@@ -62,7 +62,7 @@ namespace GroceryStore.Vendor
                 ddlSubCategory.ClearSelection();
                 ddlChildCategory.ClearSelection();
                 p_svc = new Utility.ProcStatus();
-                GroceryStore.Common.VendorProfile customer = (GroceryStore.Common.VendorProfile)Session["vendor"];
+                GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
                 int Category_Id = Convert.ToInt32(ddlCategory.SelectedItem.Value.ToString());
                 if (Category_Id != 0)
                 {
@@ -88,8 +88,8 @@ namespace GroceryStore.Vendor
             }
             catch (Exception ex)
             {
-                GroceryStore.Common.VendorProfile customer = new GroceryStore.Common.VendorProfile();
-                TellavanError.SendExcepToDB(ex, "ddlCategory_SelectedIndexChanged", 0, customer.Vendorid, 0);
+                GroceryStore.Common.VendorProfile vendor = new GroceryStore.Common.VendorProfile();
+                TellavanError.SendExcepToDB(ex, "ddlCategory_SelectedIndexChanged", 0, vendor.Vendorid, 0);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
 
@@ -104,7 +104,7 @@ namespace GroceryStore.Vendor
                 con = Connection.dbconnection();
                 ddlChildCategory.ClearSelection();
                 p_svc = new Utility.ProcStatus();
-                GroceryStore.Common.VendorProfile customer = (GroceryStore.Common.VendorProfile)Session["vendor"];
+                GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
                 int Category_Id = Convert.ToInt32(ddlCategory.SelectedItem.Value.ToString());
                 int SubCategory_Id = Convert.ToInt32(ddlSubCategory.SelectedItem.Value.ToString());
                 if (SubCategory_Id != 0 && Category_Id != 0)
@@ -126,8 +126,8 @@ namespace GroceryStore.Vendor
             }
             catch (Exception ex)
             {
-                GroceryStore.Common.VendorProfile customer = new GroceryStore.Common.VendorProfile();
-                TellavanError.SendExcepToDB(ex, "ddlSubCategory_SelectedIndexChanged", 0, customer.Vendorid, 0);
+                GroceryStore.Common.VendorProfile vendor = new GroceryStore.Common.VendorProfile();
+                TellavanError.SendExcepToDB(ex, "ddlSubCategory_SelectedIndexChanged", 0, vendor.Vendorid, 0);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
         }
@@ -146,7 +146,7 @@ namespace GroceryStore.Vendor
                 int Subcategory_Id = Convert.ToInt32(ddlSubCategory.SelectedItem.Value.ToString());
                 int ChildCat_id = Convert.ToInt32(ddlChildCategory.SelectedItem.Value.ToString());
                 Utility.ProcStatus p_svc = new Utility.ProcStatus();
-                GroceryStore.Common.VendorProfile customer = (GroceryStore.Common.VendorProfile)Session["vendor"];
+                GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
                 p_svc = GroceryStorebll.ManageProductbll.loadProductByCategorybal(Category_id, Subcategory_Id, ChildCat_id, con);
                 if (p_svc.dsReturnEntity.Tables[0].Rows.Count > 0)
                 {
@@ -168,8 +168,8 @@ namespace GroceryStore.Vendor
             }
             catch (Exception ex)
             {
-                GroceryStore.Common.VendorProfile customer = new GroceryStore.Common.VendorProfile();
-                TellavanError.SendExcepToDB(ex, "Bindgrid", 0, customer.Vendorid, 0);
+                GroceryStore.Common.VendorProfile vendor = new GroceryStore.Common.VendorProfile();
+                TellavanError.SendExcepToDB(ex, "Bindgrid", 0, vendor.Vendorid, 0);
                 Response.Redirect("../Error.aspx?code=XX13");
             }
         }
@@ -236,8 +236,8 @@ namespace GroceryStore.Vendor
                         string Unit_ValuesCost = "XYZ1";
                         try
                         {
-                            GroceryStore.Common.VendorProfile customer = (GroceryStore.Common.VendorProfile)Session["vendor"];
-                            p_svc = GroceryStorebll.ManageProductbll.addProductByVendor(customer.Vendorid,Prod_Id, Prod_Title, Selling_Price, Stock_Qty, Unit_key, Unit_ValuesCost, conn);
+                            GroceryStore.Common.VendorProfile vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
+                            p_svc = GroceryStorebll.ManageProductbll.addProductByVendor(vendor.Vendorid,Prod_Id, Prod_Title, Selling_Price, Stock_Qty, Unit_key, Unit_ValuesCost, conn);
                             if (p_svc.status > 0)
                             {
                                 ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Done !!');", true);
@@ -245,8 +245,8 @@ namespace GroceryStore.Vendor
                         }
                         catch (Exception ex)
                         {
-                            GroceryStore.Common.VendorProfile customer = new GroceryStore.Common.VendorProfile();
-                            TellavanError.SendExcepToDB(ex, "update", 0, customer.Vendorid, 0);
+                            GroceryStore.Common.VendorProfile vendor = new GroceryStore.Common.VendorProfile();
+                            TellavanError.SendExcepToDB(ex, "update", 0, vendor.Vendorid, 0);
                             Response.Redirect("../Error.aspx?code=XX03");
                         }
                     }

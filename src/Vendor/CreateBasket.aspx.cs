@@ -30,8 +30,8 @@ namespace GroceryStore.Vendor
 
         public static BasketModal AddProduct(int ProductId, string ProductName, string UnitPrice, string Discount, string SellingPrice)
         {
-            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal ?? new BasketModal();
-            List<Basket> cartBasket = HatBasket._BasketItem;
+            BasketModal model = HttpContext.Current.Session["Basket"] as BasketModal ?? new BasketModal();
+            List<Basket> cartBasket = model._BasketItem;
             Basket item = cartBasket.Where(p => p.ProductId == ProductId).FirstOrDefault();
             if (item != null)
             {
@@ -53,32 +53,32 @@ namespace GroceryStore.Vendor
                 });
             }
 
-            HatBasket._BasketItem = cartBasket;
-            HatBasket.AllTotal = cartBasket.Sum(p => p.NetPrice);
-            HttpContext.Current.Session["Basket"] = HatBasket;
-            return HatBasket;
+            model._BasketItem = cartBasket;
+            model.AllTotal = cartBasket.Sum(p => p.NetPrice);
+            HttpContext.Current.Session["Basket"] = model;
+            return model;
         }
 
         [WebMethod(true)]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static BasketModal DelProduct(int ProductId)
         {
-            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal ?? new BasketModal();
-            List<Basket> cartBasket = HatBasket._BasketItem;
+            BasketModal model = HttpContext.Current.Session["Basket"] as BasketModal ?? new BasketModal();
+            List<Basket> cartBasket = model._BasketItem;
             Basket item = cartBasket.Where(p => p.ProductId == ProductId).FirstOrDefault();
             cartBasket.Remove(item);
-            HatBasket._BasketItem = cartBasket;
-            HatBasket.AllTotal = cartBasket.Sum(p => p.NetPrice);
-            HttpContext.Current.Session["Basket"] = HatBasket;
-            return HatBasket;
+            model._BasketItem = cartBasket;
+            model.AllTotal = cartBasket.Sum(p => p.NetPrice);
+            HttpContext.Current.Session["Basket"] = model;
+            return model;
         }
         [WebMethod(true)]
         public static BasketModal loadProducts()
         {
-            BasketModal HatBasket = HttpContext.Current.Session["Basket"] as BasketModal;
+            BasketModal model = HttpContext.Current.Session["Basket"] as BasketModal;
 
-            HttpContext.Current.Session["Basket"] = HatBasket;
-            return HatBasket;
+            HttpContext.Current.Session["Basket"] = model;
+            return model;
 
         }
 

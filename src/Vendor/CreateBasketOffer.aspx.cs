@@ -112,10 +112,10 @@ namespace GroceryStore.Vendor
                 product = new Utility.ProcStatus();
                 vendor = (GroceryStore.Common.VendorProfile)Session["vendor"];
                 int ParentCatId = Convert.ToInt32(ddlCategory.SelectedItem.Value.ToString());
-                int ChildCatId = Convert.ToInt32(ddlSubCategory.SelectedItem.Value.ToString());
-                if (ChildCatId != 0 && ParentCatId != 0)
+                int SubCatId = Convert.ToInt32(ddlSubCategory.SelectedItem.Value.ToString());
+                if (SubCatId != 0 && ParentCatId != 0)
                 {
-                    product = GroceryStorebll.manageCategorybll.findChildCategorybal(ParentCatId, ChildCatId, con);
+                    product = GroceryStorebll.manageCategorybll.findChildCategorybal(ParentCatId, SubCatId, con);
                     if (product.dsReturnEntity.Tables[0].Rows.Count > 0)
                     {
                         this.ddlChildCategory.DataTextField = "SubSub_Pro_CategorytName";

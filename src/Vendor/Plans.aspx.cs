@@ -113,8 +113,7 @@ namespace GroceryStore.Vendor
         private static string EncodeTo64UTF8(string str)
         {
             byte[] encbuff = System.Text.Encoding.UTF8.GetBytes(str);
-            string encstr = Convert.ToBase64String(encbuff);
-            return encstr;
+            return Convert.ToBase64String(encbuff);
         }
 
         protected void GetTransId()

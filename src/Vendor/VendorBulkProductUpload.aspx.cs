@@ -61,9 +61,9 @@ namespace GroceryStore.Vendor
             {
                 connExcel.Open();
                 string sheetName = connExcel.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null).Rows[0]["TABLE_NAME"].ToString();
-                DataTable datatData = new DataTable();
+                DataTable dtExcel = new DataTable();
                
-                 datatData.Columns.AddRange(new DataColumn[14] {
+                 dtExcel.Columns.AddRange(new DataColumn[14] {
                 new DataColumn("ID", typeof(int)),
                   new DataColumn("First Category Name", typeof(string)),
                  new DataColumn("Second Category Name", typeof(string)),
@@ -79,11 +79,11 @@ namespace GroceryStore.Vendor
                 new DataColumn("CreatedOn", typeof(DateTime)),
                  new DataColumn("VendorId", typeof(int))
                 });
-                datatData.Columns[12].DefaultValue = DateTime.Now;
-                datatData.Columns[13].DefaultValue = obj2.Vendorid ;
+                dtExcel.Columns[12].DefaultValue = DateTime.Now;
+                dtExcel.Columns[13].DefaultValue = obj2.Vendorid ;
                 using (OleDbDataAdapter oda = new OleDbDataAdapter("SELECT * FROM [" + sheetName + "]", connExcel))
                 {
-                    oda.Fill(datatData);
+                    oda.Fill(dtExcel);
                 }
                 connExcel.Close();
                 string constr = ConfigurationManager.ConnectionStrings["myconnectionstring"].ConnectionString;
@@ -128,7 +128,7 @@ namespace GroceryStore.Vendor
 
                             //Open connection and perform Bulk Insert
                             con.Open();
-                            sqlBulkCopy.WriteToServer(datatData);
+                            sqlBulkCopy.WriteToServer(dtExcel);
                             con.Close();
                         }
                     }

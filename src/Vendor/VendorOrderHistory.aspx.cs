@@ -38,7 +38,7 @@ namespace GroceryStore.Vendor
                 returnEntity = ManageProductbll.showordertoVendorbal(vendorId, conn);
                 if (returnEntity.status == 1)
                 {
-                    GVOrderHistory.DataSource = (DataTable)returnEntity.dsReturnEntity.Tables[1];
+                    GVOrderHistory.DataSource = returnEntity.dsReturnEntity.Tables[1];
                     GVOrderHistory.DataBind();
                 }
                 if (returnEntity.status == 2)

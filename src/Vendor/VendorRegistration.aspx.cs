@@ -32,7 +32,7 @@ namespace GroceryStore.Vendor
             try
             {
                 string activationcode;
-                string p;
+                string password;
                 string Fname;
                 string Lname;
                 string mobile;
@@ -45,7 +45,7 @@ namespace GroceryStore.Vendor
                 GroceryStore.Common.VendorProfile vendorProfile;
 
                 activationcode = Guid.NewGuid().ToString();
-                p = Request.Form["password"];
+                password = Request.Form["password"];
                 Fname = Request.Form["Firstname"];
                 Lname = Request.Form["Lastname"];
                 mobile = Request.Form["Mobile"];
@@ -54,7 +54,7 @@ namespace GroceryStore.Vendor
                 BusType = Request.Form["BusType"];
 
                 psVendorIns = new Utility.ProcStatus(); 
-                psVendorIns = VendorProfilebll.InsertVendorProfile(txtVEmail.Value, p, Fname, Lname, mobile, city, state, BusType, activationcode,conn);
+                psVendorIns = VendorProfilebll.InsertVendorProfile(txtVEmail.Value, password, Fname, Lname, mobile, city, state, BusType, activationcode,conn);
 
                 if (psVendorIns.status != 0)
                 {
@@ -66,7 +66,7 @@ namespace GroceryStore.Vendor
 
                     Session["vendor"] = vendorProfile;
                     string sfullName = vendorProfile.firstName + " " + vendorProfile.lastName;
-                    sendmail(sfullName, txtVEmail.Value, txtVEmail.Value, p, activationcode);
+                    sendmail(sfullName, txtVEmail.Value, txtVEmail.Value, password, activationcode);
                      ScriptManager.RegisterStartupScript(this, this.GetType(),"alertMessage", "myfunction1();", true);
                 }
             }
